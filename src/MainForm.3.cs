@@ -866,7 +866,7 @@ namespace DIGA録画予約アプリ
                 return node;
             }
 
-            string path = node.FullPath;
+            string path = node.FullPath.Replace(new string(Path.DirectorySeparatorChar, 2), Path.DirectorySeparatorChar.ToString());
             DirectoryInfo info = new DirectoryInfo(path);
             node.Nodes.Clear();
             node.Nodes.AddRange(GetDirectoryNode(info));

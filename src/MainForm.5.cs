@@ -462,7 +462,7 @@ namespace DIGA録画予約アプリ
 							return;
 						}
 						if (!File.Exists(path2) || ExMessageBox.Show(this, "既に同名のファイルが存在します。上書きしますか？",
-							this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.OK)
+							this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 						{
 							if (File.Exists(path1))
 							{

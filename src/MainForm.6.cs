@@ -1,4 +1,3 @@
-using Microsoft.VisualBasic.Devices;
 using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
@@ -7,7 +6,7 @@ namespace DIGA録画予約アプリ
 {
     public partial class MainForm : Form
     {
-        public static string EpgDomain = "https://www.tvkingdom.jp";
+        public static string EpgDomain = System.Configuration.ConfigurationManager.AppSettings["EpgDomain"] ?? "https://www.tvkingdom.jp";
         private static string filePath1 = Path.Combine(Application.StartupPath, "Setting.xml");
         private static string filePath2 = Path.Combine(Application.StartupPath, "Reserve.xml");
         private static Bitmap bitmap = Properties.Resources.wait;

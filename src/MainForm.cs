@@ -13,6 +13,107 @@ namespace DIGA録画予約アプリ
 {
 	public partial class MainForm : Form
 	{
+		/// <summary>アプリの設定</summary>
+		public SettingRoot SettingRoot = new SettingRoot();
+		/// <summary>登録されたDIGAのリスト</summary>
+		public List<DigaClass> DigaList = new List<DigaClass>();
+		/// <summary>選択中のDIGA</summary>
+		public DigaClass Diga;
+
+		bool exitFlag;
+		bool altKey;
+		bool ctrlFlag;
+		ListSortDirection sortOrder1;
+		ListSortDirection sortOrder2;
+		ListSortDirection sortOrder3;
+		// 検索結果の前後の行
+		Stack<DataGridViewRow> prev = new Stack<DataGridViewRow>();
+		Stack<DataGridViewRow> next = new Stack<DataGridViewRow>();
+		DataGridViewRow current;
+		// 比較元・比較先
+		TreeNode treeNodeA;
+		TreeNode treeNodeB;
+		List<RecordData> recordsA = new List<RecordData>();
+		List<RecordData> recordsB = new List<RecordData>();
+		List<RecordData> recordsC = new List<RecordData>();
+		List<RecordData> recordsD = new List<RecordData>();
+		// ディスク情報（discData: 保存済みの内容、bindingData: 編集中の内容）
+		DiscData discData;
+		DiscData bindingData;
+		List<DiscData> discList = new List<DiscData>();
+		bool imageChanged;
+		bool tabChanged;
+		string treeViewTooltip1 = "右クリックで表示方法（フォルダ構造・分類構造）を切り替えます。";
+		string treeViewTooltip2 = "RecordList の表示中は、ディスク情報を編集できません。";
+		Point dragPoint = Point.Empty;
+		TextBox dragControl;
+
+		public MainForm()
+		{
+			InitializeComponent();
+			// ツリーのパスをファイルのパスとして使う
+			treeView1.PathSeparator = treeView2.PathSeparator = Path.DirectorySeparatorChar.ToString();
+			pictureBox3.AllowDrop = true;
+
+			// 設定・機器・予約の読み込み
+			Initialize();
+
+			// 前回終了時の表示を復元する
+			radioButton2.Checked = SettingRoot.Disc.UseTitle;
+			radioButton1.Checked = !SettingRoot.Disc.UseTitle;
+			分類構造ToolStripMenuItem.Checked = SettingRoot.Disc.UseClass;
+			フォルダ構造ToolStripMenuItem.Checked = !SettingRoot.Disc.UseClass;
+			SetClassNames(comboBox1, SettingRoot.Disc.ClassNames1);
+			SetClassNames(comboBox2, SettingRoot.Disc.ClassNames2);
+			SetClassNames(comboBox3, SettingRoot.Disc.ClassNames3);
+			toolStripTextBox1.Text = SettingRoot.Disc.CustomDate1;
+			toolStripTextBox2.Text = SettingRoot.Disc.CustomDate2;
+			toolStripTextBox3.Text = SettingRoot.Disc.CustomDate3;
+			toolStripTextBox4.Text = SettingRoot.Disc.CustomDateJoin;
+			notifyIcon1.Visible = SettingRoot.Resident;
+
+			// ディスク情報とディスク一覧
+			bindingData = new DiscData(SettingRoot.Disc.Embedded);
+			LoadBinding();
+			InitializeReport();
+			ReportSetting_LoadBinding();
+			ClearBinding();
+			ImageAnimator.Animate(bitmap, Image_FrameChanged);
+
+			// RecordList と DiscList のツリーを表示する
+			string recordPath = Directory.Exists(SettingRoot.Disc.RecordPath) ? SettingRoot.Disc.RecordPath : Application.StartupPath;
+			string discPath = Directory.Exists(SettingRoot.Disc.DiscPath) ? SettingRoot.Disc.DiscPath : Application.StartupPath;
+			UpdateTreeView1(treeView1, recordPath);
+			if (フォルダ構造ToolStripMenuItem.Checked) UpdateTreeView1(treeView2, discPath);
+			else UpdateTreeView2(treeView2, discPath);
+
+			timer1.Start();
+		}
+		// ディスクの画像を表示する
+		void LoadImage(DiscData disc)
+		{
+			string path = disc.ImagePath;
+			pictureBox3.Image = disc.Image != null || !File.Exists(path) ? disc.Image : LoadImage(disc, ref path);
+		}
+		// 画像ファイルを読み込んで表示する（path は絶対パスにする）
+		Image LoadImage(DiscData disc, ref string path)
+		{
+			path = Path.GetFullPath(path);
+			using (Image image = Image.FromFile(path))
+				pictureBox3.Image = new Bitmap(image);
+			return pictureBox3.Image;
+		}
+		// 右クリックしたセルの内容をクリップボードにコピーする
+		void クリップボードにコピーToolStripMenuItem_Click(object sender, EventArgs e)
+		{
+			try
+			{
+				DataGridView.HitTestInfo info = クリップボードにコピーToolStripMenuItem.Tag as DataGridView.HitTestInfo;
+				object value = dataGridView3.Rows[info.RowIndex].Cells[info.ColumnIndex].FormattedValue;
+				Clipboard.SetText(Convert.ToString(value));
+			}
+			catch (Exception ex) { ShowError(ex); }
+		}
 		void MainForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			try

@@ -1,4 +1,3 @@
-using Microsoft.VisualBasic.Devices;
 using System;
 using System.Diagnostics;
 using System.Reflection;
@@ -34,12 +33,14 @@ namespace DIGA録画予約アプリ
     [STAThread]
     static void Main(string[] args)
     {
+      AppDomain.CurrentDomain.UnhandledException += CurrentDomain_UnhandledException;
       try
       {
         if (args == null || args.Length < 1)
         {
           Application.EnableVisualStyles();
           Application.SetCompatibleTextRenderingDefault(false);
+          Application.ThreadException += Application_ThreadException;
 
           Application.Run(new MainForm());
           return;

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using System.Web;
 
-using DigaClass = DIGA録画予約アプリ.DigaForm.DigaClass;
+using DigaClass = DIGA録画予約アプリ.DigaClass;
 
 namespace DIGA録画予約アプリ
 {
