@@ -11,12 +11,16 @@ namespace DIGA録画予約アプリ.Tests
     /// <summary>バッチ処理（コマンドライン）と番組表（EPG）サイトからの取得</summary>
     public class BatchAndEpgTests : IDisposable
     {
-        static readonly string settingFile = Path.Combine(Application.StartupPath, "Setting.xml");
+        readonly string settingFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
         readonly Stub stub = new Stub();
         readonly StringWriter console = new StringWriter();
         readonly TextWriter stdout = Console.Out;
 
-        public BatchAndEpgTests() { Console.SetOut(console); }
+        public BatchAndEpgTests()
+        {
+            Console.SetOut(console);
+            MainFormTests.SetStatic(typeof(BatchClass), "filePath", settingFile);
+        }
 
         public void Dispose()
         {

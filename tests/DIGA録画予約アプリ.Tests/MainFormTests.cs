@@ -12,14 +12,16 @@ namespace DIGA録画予約アプリ.Tests
     /// <summary>プログラムと同じく MainForm を開き、画面の操作で代替の DIGA を動かす（X ディスプレイが必要）</summary>
     public class MainFormTests : IDisposable
     {
-        static readonly string settingFile = Path.Combine(Application.StartupPath, "Setting.xml");
-        static readonly string reserveFile = Path.Combine(Application.StartupPath, "Reserve.xml");
+        readonly string settingFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
+        readonly string reserveFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".xml");
         readonly Stub stub = new Stub();
         readonly MainForm form;
 
         public MainFormTests()
         {
-            File.Delete(reserveFile);
+            // exe のフォルダの代わりに一時ファイルを使う
+            SetStatic(typeof(MainForm), "filePath1", settingFile);
+            SetStatic(typeof(MainForm), "filePath2", reserveFile);
             var root = new SettingRoot();
             root.List.Add(stub.Setting());
             SettingRoot.Serialize(settingFile, root);
@@ -33,7 +35,13 @@ namespace DIGA録画予約アプリ.Tests
             if (!form.IsDisposed) form.Dispose();
             File.Delete(settingFile);
             File.Delete(reserveFile);
+            foreach (string dir in temps) Directory.Delete(dir, true);
             stub.Dispose();
+        }
+
+        internal static void SetStatic(Type type, string name, object value)
+        {
+            type.GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, value);
         }
 
         internal static T Get<T>(object target, string name)
@@ -85,6 +93,118 @@ namespace DIGA録画予約アプリ.Tests
             Stub.Wait(() => !form.Diga.Worker.IsBusy && form.Diga.GetInAction(string.Empty) < 8);
             Assert.Contains(stub.Server.Reserves, r => r.Name == "トレイからの予約");
             Assert.Equal(3, form.Diga.ReserveList.Count);
+        }
+
+        [Fact]
+        public void TheSettingsDialogAddsADeviceWithTheRegionOfTheEpgSiteAndSavesIt()
+        {
+            var timer = new Timer { Interval = 100 };
+            int step = 0;
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<SettingForm>().FirstOrDefault();
+                if (dialog == null) return;
+                var regions = Get<ComboBox>(dialog, "comboBoxRegion");
+                if (step == 0)
+                {
+                    Find<Button>(dialog).Single(b => b.Text == "追加").PerformClick();
+                    Get<TextBox>(dialog, "textBoxName").Text = "DIGA2";
+                    Get<TextBox>(dialog, "textBoxAddress").Text = stub.Address;
+                    Get<TextBox>(dialog, "textBoxPassword").Text = "diga";
+                    Find<Button>(dialog).Single(b => b.Text == "地域を取得").PerformClick();
+                    step = 1;
+                }
+                else if (regions.Items.Count > 0 && regions.Enabled)
+                {
+                    timer.Stop();
+                    regions.SelectedItem = regions.Items.Cast<RegionData>().Single(r => r.Name == "東京");
+                    Find<Button>(dialog).Single(b => b.Text == "OK").PerformClick();
+                }
+            };
+            timer.Start();
+            Call(form, "toolStripDropDownButton5_Click", form, EventArgs.Empty);
+
+            var added = SettingRoot.Deserialize(settingFile).List.Single(d => d.Name == "DIGA2");
+            Assert.Equal("diga", added.Password);
+            Assert.Equal(23, added.RegionCode);
+            Assert.Equal(new[] { "地上D", "BS" }, added.ChannelList.Select(c => c.Name));
+            Assert.Equal(2, Get<ToolStripSplitButton>(form, "toolStripSplitButton3").DropDownItems.Count);
+        }
+
+        [Fact]
+        public void TheRecordListBrowserShowsWhatTheCompareSourceHasThatTheTargetLacks()
+        {
+            string dir = Temp();
+            var records = new List<RecordData>();
+            for (int i = 1; i <= 3; i++) records.Add(new RecordData { FileName = "000" + i, Date = new DateTime(2026, 1, i, 21, 0, 0), Station = "日本テレビ４", Length = "00:54", Title = "番組" + i });
+            RecordData.WriteFile(Path.Combine(dir, "a.csv"), records, ",", true, false);
+            RecordData.Serialize(Path.Combine(dir, "b.xml"), records.Take(2).ToList());
+
+            var tree = Get<TreeView>(form, "treeView1");
+            var grid = Get<DataGridView>(form, "dataGridView3");
+            Call(form, "UpdateTreeView1", tree, dir);
+            var folder = tree.SelectedNode;
+            tree.SelectedNode = folder.Nodes.Cast<TreeNode>().Single(n => n.Text == "a.csv");
+            Assert.Equal(3, grid.Rows.Count);
+            Call(form, "比較元に設定ToolStripMenuItem_Click", form, EventArgs.Empty);
+            tree.SelectedNode = folder.Nodes.Cast<TreeNode>().Single(n => n.Text == "b.xml");
+            Assert.Equal(2, grid.Rows.Count);
+            Call(form, "比較先に設定ToolStripMenuItem_Click", form, EventArgs.Empty);
+            var row = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
+            Assert.Equal("番組3", row.Cells[2].Value);
+        }
+
+        [Fact]
+        public void TheClassTreeOpensADiscIntoTheEditor()
+        {
+            string dir = Temp();
+            DiscData.Serialize(Path.Combine(dir, "a.xml"), DiscTests.Disc("春の嵐", "ドラマ", 3, 1));
+            DiscData.Serialize(Path.Combine(dir, "b.xml"), DiscTests.Disc("空の城", "映画", 1, 2));
+            var tree = Get<TreeView>(form, "treeView2");
+            Call(form, "UpdateTreeView2", tree, dir);
+
+            var root = tree.Nodes.Cast<TreeNode>().Single();
+            Assert.Equal("[DiscList]", root.Text);
+            Assert.Equal(new[] { "@ドラマ", "@映画" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            var leaf = root.Nodes[0].Nodes[0].Nodes[0];
+            Assert.Equal("a.xml", leaf.Text);
+            tree.SelectedNode = leaf;
+            Assert.Equal("春の嵐", Get<TextBox>(form, "textBox2").Text);
+            Assert.Equal(3, Get<DataGridView>(form, "dataGridView3").Rows.Count);
+        }
+
+        [Fact]
+        public void TheReportTabLoadsSortsAndShowsTheDiscList()
+        {
+            string dir = Temp();
+            DiscData.Serialize(Path.Combine(dir, "a.xml"), DiscTests.Disc("春の嵐", "ドラマ", 3, 1));
+            DiscData.Serialize(Path.Combine(dir, "b.xml"), DiscTests.Disc("空の城", "映画", 1, 2));
+            Get<FolderBrowserDialog>(form, "folderBrowserDialogF").SelectedPath = dir;
+            Call(form, "buttonF2_Click", form, EventArgs.Empty);
+            Assert.Equal("2 件", Get<LinkLabel>(form, "linkLabel2").Text);
+
+            // buttonF3 は exe のフォルダの Report\*.rdlc を並べる（テストでは出力フォルダのものを使う）
+            var reports = Get<ComboBox>(form, "comboBoxF");
+            reports.Items.Add(new NameValueItem("ディスク一覧", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Report", "ディスク一覧.rdlc")));
+            reports.SelectedIndex = 0;
+            Get<RadioButton>(form, "radioButtonF5").Checked = true;   // 件数順
+            var discs = Get<List<DiscData>>(form, "discList");
+            Assert.Equal(new[] { "空の城", "春の嵐" }, discs.Select(d => d.Title));
+
+            string text = Find<TextBox>(Get<Control>(form, "reportViewer1")).Single().Text;
+            Assert.True(text.IndexOf("Title=空の城") < text.IndexOf("Title=春の嵐"));
+            Assert.Contains("Title=春の嵐 第3話", text);
+            Assert.Contains("VisibleTitle = True", text);
+        }
+
+        readonly List<string> temps = new List<string>();
+
+        string Temp()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            Directory.CreateDirectory(dir);
+            temps.Add(dir);
+            return dir;
         }
 
         static IEnumerable<T> Find<T>(Control parent) where T : Control
