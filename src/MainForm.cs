@@ -76,6 +76,7 @@ namespace DIGA録画予約アプリ
 			bindingData = new DiscData(SettingRoot.Disc.Embedded);
 			LoadBinding();
 			InitializeReport();
+			if (reportViewer1 != null) reportViewer1.Dock = DockStyle.Fill;	// Mono ではアンカーで広がらないため
 			ReportSetting_LoadBinding();
 			ClearBinding();
 			ImageAnimator.Animate(bitmap, Image_FrameChanged);
