@@ -71,7 +71,13 @@ namespace DIGA録画予約アプリ.Tests
             Stub.Wait(() => data.Tables["ReserveTable"].Rows.Count == 2);
             Assert.Equal("日曜劇場「家族の肖像」", data.Tables["ReserveTable"].Rows[0]["Title"]);
 
+            // 常駐する時は閉じずに隠れ、トレイの「閉じる」で終了する
+            form.SettingRoot.Resident = true;
             form.Close();
+            Assert.False(form.Visible);
+            Assert.False(File.Exists(settingFile) && File.Exists(reserveFile));
+            Call(form, "閉じるToolStripMenuItem_Click", form, EventArgs.Empty);
+            Assert.True(form.IsDisposed);
             Assert.Equal("DIGA", SettingRoot.Deserialize(settingFile).List.Single().Name);
             Assert.Equal(2, ReserveData.Deserialize(reserveFile).Count);
         }
@@ -93,6 +99,59 @@ namespace DIGA録画予約アプリ.Tests
             Stub.Wait(() => !form.Diga.Worker.IsBusy && form.Diga.GetInAction(string.Empty) < 8);
             Assert.Contains(stub.Server.Reserves, r => r.Name == "トレイからの予約");
             Assert.Equal(3, form.Diga.ReserveList.Count);
+        }
+
+        [Fact]
+        public void TheSearchBoxFindsTitlesAndStepsThroughTheHits()
+        {
+            Get<TabControl>(form, "tabControl1").SelectedIndex = 1;
+            Stub.Wait(() => form.Diga.GetInAction("GetRecord") < 8 && Get<DataGridView>(form, "dataGridView1").Rows.Count == 25);
+            Get<TextBox>(form, "textBox1").Text = "家族の肖像";
+            Call(form, "button6_Click", form, EventArgs.Empty);
+            Assert.Equal("日曜劇場「家族の肖像」第１話", Get<DataGridViewRow>(form, "current").Cells[4].Value);
+            Assert.Equal(3, Get<Stack<DataGridViewRow>>(form, "next").Count);
+            Call(form, "button8_Click", form, EventArgs.Empty);
+            Call(form, "button8_Click", form, EventArgs.Empty);
+            Call(form, "button7_Click", form, EventArgs.Empty);
+            Assert.Equal("日曜劇場「家族の肖像」第２話", Get<DataGridViewRow>(form, "current").Cells[4].Value);
+            Assert.True(Get<Button>(form, "button7").Enabled && Get<Button>(form, "button8").Enabled);
+        }
+
+        [Fact]
+        public void AViewingReservationShowsABalloonAndItsClickTurnsTheDeviceOnAndTunesIt()
+        {
+            Stub.Run(form.Diga, new DigaClass.Job("Power", 4101, false));
+            var view = new ReserveData(form.Diga) { Title = "試聴", Station = form.Diga.GetStation("ＢＳ朝日"), Start = DateTime.Now.AddMinutes(1), End = DateTime.Now.AddMinutes(30), IsView = true };
+            Stub.Run(form.Diga, new DigaClass.Job("Reserve", 4097, view));
+            Assert.Empty(stub.Server.Reserves.Where(r => r.Name == "試聴"));
+
+            form.ShowBalloon(form.Diga);
+            Assert.Single(Get<NotifyIcon>(form, "notifyIcon1").Tag as Queue<ReserveData>);
+            Call(form, "notifyIcon1_BalloonTipClicked", form, EventArgs.Empty);
+            Stub.Wait(() => !form.Diga.Worker.IsBusy && form.Diga.GetInAction(string.Empty) < 8);
+            Assert.True(stub.Server.Power);
+            Assert.Equal(151, stub.Server.Current.Number);
+        }
+
+        [Fact]
+        public void InformationAndHelpShowTheirTexts()
+        {
+            var captions = new List<string>();
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f != form && f.Visible).ToList())
+                {
+                    captions.Add(box.Text);
+                    box.Close();
+                }
+            };
+            timer.Start();
+            Call(form, "情報ToolStripMenuItem_Click", form, EventArgs.Empty);
+            Call(form, "ヘルプToolStripMenuItem_Click", form, EventArgs.Empty);
+            timer.Stop();
+            Assert.EndsWith("著作権および免責事項", captions[0]);
+            Assert.EndsWith("ヘルプ", captions[1]);
         }
 
         [Fact]
