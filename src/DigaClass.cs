@@ -379,10 +379,8 @@ namespace DIGA録画予約アプリ {
 				var old = ReserveList.Find( r => r.RsvNo == list[i].RsvNo );
 				if( old != null ) list[i].IsSelected = old.IsSelected;
 			}
-			lock( ReserveList ) {
-				ReserveList.Clear();
-				ReserveList.AddRange( list );
-			}
+			ReserveList.Clear();
+			ReserveList.AddRange( list );
 			return GetReserves();
 		}
 

@@ -231,16 +231,9 @@ namespace DIGA録画予約アプリ {
 						d.Class1, d.Class2, d.Class3, d.Records.Count.ToString(),
 						( d.Remarks ?? string.Empty ).Replace( "\r\n", " " ).Replace( '\n', ' ' ).Replace( '\r', ' ' ), d.FilePath,
 					};
-					sw.WriteLine( string.Join( delimiter, values.Select( v => Quote( v, delimiter ) ) ) );
+					sw.WriteLine( string.Join( delimiter, values.Select( v => RecordData.Quote( v, delimiter ) ) ) );
 				}
 			}
-		}
-
-		/// <summary>区切り文字や引用符を含む値を引用符で囲む</summary>
-		private static string Quote( string value, string delimiter ) {
-			value = value ?? string.Empty;
-			if( !value.Contains( delimiter ) && !value.Contains( "\"" ) ) return value;
-			return "\"" + value.Replace( "\"", "\"\"" ) + "\"";
 		}
 
 		/// <summary>レポート用に画像ファイルのURIを設定する</summary>

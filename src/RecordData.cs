@@ -180,7 +180,7 @@ namespace DIGA録画予約アプリ {
 		}
 
 		/// <summary>区切り文字や引用符を含む値を引用符で囲む</summary>
-		private static string Quote( string value, string delimiter ) {
+		internal static string Quote( string value, string delimiter ) {
 			value = value ?? string.Empty;
 			if( !value.Contains( delimiter ) && !value.Contains( "\"" ) ) return value;
 			return "\"" + value.Replace( "\"", "\"\"" ) + "\"";
