@@ -27,7 +27,7 @@ namespace DigaStub
         /// <summary>タイマー予約 (Days = 繰り返す曜日 0:日～6:土)</summary>
         public class Reserve { public int No; public DateTime Start, End; public Station Station; public string Mode, Name; public List<int> Days = new List<int>(); public bool Active = true; }
         /// <summary>録画中の番組 (録画ボタン)</summary>
-        public class Recording { public Station Station; public string Mode; public DateTime Start; }
+        public class Recording { public Station Station; public string Mode; }
         /// <summary>番組表 (地域、または BS)</summary>
         public class Region { public string Code, Name; public bool BS; public List<Station> Stations = new List<Station>(); }
         /// <summary>番組 (EPG)</summary>
@@ -175,14 +175,12 @@ namespace DigaStub
                 request.InputStream.CopyTo(ms);
                 form.AddRange(Parse(ms.ToArray()));
             }
-            string html;
+            string html = null;
             bool epg = path.StartsWith("/chart/") || path.StartsWith("/schedule/");
             lock (this)
             {
-                Tick();
                 if (epg) html = Epg(path, request.Url.GetLeftPart(UriPartial.Authority));
                 else if (path.StartsWith("/cgi-bin/")) html = Cgi(path.Substring(path.LastIndexOf('/') + 1), form);
-                else html = Page("<form action=\"/cgi-bin/login.cgi\" method=\"post\">\nパスワード <input type=\"password\" name=\"cPASSWD\" value=\"\">\n<input type=\"submit\" name=\"cCMD_LOGIN\" value=\"onClick\">\n</form>");
             }
             if (html == null) Write(context.Response, 404, "text/plain", Encoding.UTF8, "Not Found");
             else if (epg) Write(context.Response, 200, "text/html; charset=UTF-8", Encoding.UTF8, html);
@@ -234,15 +232,8 @@ namespace DigaStub
         // DIGA の状態
         private double Rate(string mode) => Rates.ContainsKey(mode ?? "") ? Rates[mode] : 1;
 
-        // 時間の経過: オフタイマー、終わった単発予約
-        private void Tick()
-        {
-            if (OffTime.HasValue && DateTime.Now >= OffTime.Value && !IsRecording) PowerOff();
-            Reserves.RemoveAll(r => r.Days.Count == 0 && r.End <= DateTime.Now);
-        }
-
-        /// <summary>予約の今回 (実行中か次回) の開始日時</summary>
-        public DateTime Next(Reserve r)
+        /// <summary>予約の次回 (終わっていない回) の開始日時</summary>
+        private DateTime Next(Reserve r)
         {
             for (int i = -1; i < 8 && r.Days.Count > 0; i++)
             {
@@ -252,30 +243,10 @@ namespace DigaStub
             return r.Start;
         }
 
-        private bool Running(Reserve r) => r.Active && Next(r) <= DateTime.Now;
-
-        public bool IsRecording => Recordings.Count > 0 || Reserves.Any(Running);
-
-        // 録画を止めて、録画済みタイトルに加える
-        private void StopRecordings()
-        {
-            foreach (var rec in Recordings)
-            {
-                var length = DateTime.Now - rec.Start;
-                RemainHDD -= TimeSpan.FromMinutes(Math.Min(RemainHDD.TotalMinutes, Math.Ceiling(length.TotalMinutes / Rate(rec.Mode))));
-                Titles.Add(new Title
-                {
-                    Id = Titles.Select(t => t.Id).DefaultIfEmpty().Max() + 1, Date = rec.Start, Station = rec.Station.Name,
-                    Length = TimeSpan.FromMinutes(Math.Max(1, Math.Round(length.TotalMinutes))), Name = rec.Station.Name + " " + rec.Start.ToString("M月d日H時m分", Inv),
-                });
-            }
-            Recordings.Clear();
-            foreach (var t in Titles.Where(t => t.State == "再生中")) t.State = "";
-        }
-
+        // 電源切 (録画も止まる)
         private void PowerOff()
         {
-            StopRecordings();
+            Recordings.Clear();
             Power = false;
             OffTime = null;
         }
@@ -290,12 +261,10 @@ namespace DigaStub
             if (Power)
             {
                 state.AddRange(Recordings.Select(r => string.Format("録画({0}[{1}])", H(r.Station.Name), r.Mode)));
-                state.AddRange(Reserves.Where(Running).Select(r => string.Format("録画({0}[{1}])", H(r.Station.Name), r.Mode)));
-                if (OffTime.HasValue) state.Add(string.Format("オフタイマー({0}分)", Math.Ceiling((OffTime.Value - DateTime.Now).TotalMinutes)));
+                if (OffTime > DateTime.Now) state.Add(string.Format("オフタイマー({0}分)", Math.Ceiling((OffTime.Value - DateTime.Now).TotalMinutes)));
             }
-            var remain = Drive == "HDD" ? RemainHDD.TotalMinutes - Recordings.Sum(r => (DateTime.Now - r.Start).TotalMinutes / Rate(r.Mode)) : RemainBD.TotalMinutes;
-            var span = TimeSpan.FromMinutes(Math.Max(0, Math.Floor(remain * Rate(Mode))));
-            string reserve = Reserves.Any(Running) ? "実行中" : Reserves.Any(r => r.Active) ? "入" : "切";
+            var span = TimeSpan.FromMinutes(Math.Floor((Drive == "HDD" ? RemainHDD : RemainBD).TotalMinutes * Rate(Mode)));
+            string reserve = Reserves.Any(r => r.Active) ? "入" : "切";
             var cells = new[] { Drive, string.Join("<br>", state), H(Current == null ? "" : Current.Name), Mode, string.Format("{0}:{1:D2}", (int)span.TotalHours, span.Minutes), reserve };
             return "<table border=\"1\">\n<tr bgcolor=\"#FFFFFF\" height=\"40\">\n" + string.Concat(cells.Select(c => "<td><b>" + c + "</b></td>\n")) + "</tr>\n</table>";
         }
@@ -340,15 +309,12 @@ namespace DigaStub
 
         private string Control(Form form)
         {
-            string cmd = form.Select(kv => kv.Key).LastOrDefault(k => k.StartsWith("cCMD_")) ?? "cCMD_";
-            cmd = cmd.Substring(5);
+            string cmd = (form.Select(kv => kv.Key).LastOrDefault(k => k.StartsWith("cCMD_")) ?? "cCMD_").Substring(5);
             int minutes;
-            if (cmd == "POWER" && Power && IsRecording)
-            {
-                // 録画中の電源切は確認画面 (apl_err.cgi へ cCMD_JIKKOU で実行)
-                return Page(StatusTable() + "\n<p>録画中です。電源を切ると録画を停止します。よろしいですか？</p>\n<form action=\"/cgi-bin/apl_err.cgi\" method=\"post\">\n"
-                    + Hidden("cERRNO", "201") + Hidden("cERRCMD", "cCMD_POWER") + "<input type=\"submit\" value=\"実行\">\n</form>");
-            }
+            // 録画中の電源切は確認画面 (apl_err.cgi へ cCMD_JIKKOU で実行)
+            if (cmd == "POWER" && Power && Recordings.Count > 0)
+                return Page(StatusTable() + "\n" + Confirm("録画中です。電源を切ると録画を停止します。よろしいですか？", "apl_err.cgi",
+                    new Dictionary<string, string> { { "cERRNO", "201" }, { "cERRCMD", "cCMD_POWER" } }));
             if (cmd == "POWER")
             {
                 if (Power) PowerOff();
@@ -358,10 +324,9 @@ namespace DigaStub
             else if (cmd == "REC")
             {
                 if (!Power) return Error("電源が切です。");
-                if (Recordings.Count >= 2) return Error("これ以上同時に録画できません。");
-                Recordings.Add(new Recording { Station = Current, Mode = Mode, Start = DateTime.Now });
+                Recordings.Add(new Recording { Station = Current, Mode = Mode });
             }
-            else if (cmd == "STOP") StopRecordings();
+            else if (cmd == "STOP") Recordings.Clear();
             else if (cmd == "RSVLST") return ReserveList();
             else if (cmd.StartsWith("OFFTM") && int.TryParse(cmd.Substring(5), out minutes)) OffTime = DateTime.Now.AddMinutes(minutes);
             else if (Modes.Contains(cmd)) Mode = cmd;
@@ -379,20 +344,23 @@ namespace DigaStub
                 var start = Next(r);
                 string days = string.Concat(r.Days.OrderBy(d => d).Select(d => WeekChars[d]));
                 string status = !r.Active ? "実行切" : days.Length == 0 ? "&nbsp;" : days.Length == 1 ? "毎週" : days.Length == 7 ? "毎日" : days == "月火水木金" ? "月金" : "曜日指定";
-                sb.AppendFormat(Inv, "<tr class=\"s_Bffffff\">\n<td><a href=\"/cgi-bin/reserve_list.cgi?ANC_RSVLSTNO={0}&ANC_X=1\">{1}</a></td>\n<td>{2}</td>\n<td>\n{3:M/d}({4})\n</td>\n<td>{5}</td>\n<td>{3:HH:mm}～{6:HH:mm}</td>\n<td>{7}</td>\n<td>{8}</td>\n</tr>\n",
-                    r.No, index++, Running(r) ? "●" : "&nbsp;", start, WeekChars[(int)start.DayOfWeek], H(r.Station.Name), start + (r.End - r.Start), r.Mode, status);
+                sb.AppendFormat(Inv, "<tr class=\"s_Bffffff\">\n<td><a href=\"/cgi-bin/reserve_list.cgi?ANC_RSVLSTNO={0}&ANC_X=1\">{1}</a></td>\n<td>&nbsp;</td>\n<td>\n{2:M/d}({3})\n</td>\n<td>{4}</td>\n<td>{2:HH:mm}～{5:HH:mm}</td>\n<td>{6}</td>\n<td>{7}</td>\n</tr>\n",
+                    r.No, index++, start, WeekChars[(int)start.DayOfWeek], H(r.Station.Name), start + (r.End - r.Start), r.Mode, status);
             }
             return Page(sb.Append("</table>").ToString());
         }
 
         private static string Hidden(string name, string value) => string.Format("<input type=\"hidden\" name=\"{0}\" value=\"{1}\">\n", H(name), H(value));
 
+        // 確認画面の本文 (fields を hidden で持ち回り、実行で action へ送る)
+        private static string Confirm(string message, string action, IEnumerable<KeyValuePair<string, string>> fields) =>
+            "<p>" + message + "</p>\n<form action=\"/cgi-bin/" + action + "\" method=\"post\">\n" + string.Concat(fields.Select(kv => Hidden(kv.Key, kv.Value))) + "<input type=\"submit\" value=\"実行\">\n</form>";
+
         private Reserve FindReserve(Form form, string key) => Reserves.FirstOrDefault(r => r.No.ToString() == Get(form, key));
 
         // 予約の詳細 (変更画面)
         private string ReserveForm(Form form)
         {
-            if (Get(form, "ANC_RSVLSTNO") == null) return ReserveList();
             var r = FindReserve(form, "ANC_RSVLSTNO");
             if (r == null) return Error("指定された予約はありません。");
             var sb = new StringBuilder("<form action=\"/cgi-bin/reserve_edit.cgi\" method=\"post\">\n");
@@ -429,13 +397,9 @@ namespace DigaStub
             bool delete = Get(form, "RSV_DEL") != null;
             string error;
             if (name == "reserve_edit.cgi" && FindReserve(form, "cRSVNO") == null) return Error("指定された予約はありません。");
-            var r = Build(form, out error);
-            if (!delete && r == null) return Error(error);
-            var sb = new StringBuilder(delete ? "<p>この予約を削除しますか？</p>\n" : "<p>この内容で登録しますか？</p>\n");
-            if (r != null) sb.AppendFormat(Inv, "<p>{0:M/d} {0:HH:mm}～{1:HH:mm} {2} [{3}] {4}</p>\n", r.Start, r.End, H(r.Station.Name), r.Mode, H(r.Name));
-            sb.AppendFormat("<form action=\"/cgi-bin/{0}\" method=\"post\">\n", delete ? "reserve_delq.cgi" : name == "reserve_add.cgi" ? "reserve_addq.cgi" : "reserve_editq.cgi");
-            foreach (var kv in form.Where(kv => !kv.Key.StartsWith("RSV_"))) sb.Append(Hidden(kv.Key, kv.Value));
-            return Page(sb.Append("<input type=\"submit\" value=\"実行\">\n</form>").ToString());
+            if (!delete && Build(form, out error) == null) return Error(error);
+            return Page(Confirm(delete ? "この予約を削除しますか？" : "この内容で登録しますか？",
+                delete ? "reserve_delq.cgi" : name == "reserve_add.cgi" ? "reserve_addq.cgi" : "reserve_editq.cgi", form.Where(kv => !kv.Key.StartsWith("RSV_"))));
         }
 
         private string ReserveExecute(string name, Form form)
@@ -467,13 +431,11 @@ namespace DigaStub
         {
             int page;
             if (!int.TryParse(Get(form, "TTL_PAGE"), out page) || page < 1) page = 1;
-            var sb = new StringBuilder(string.Format("<p>録画一覧 全{0}件 ({1}ページ)</p>\n<table border=\"1\">\n", Titles.Count, page));
+            var sb = new StringBuilder(string.Format("<p>録画一覧 全{0}件</p>\n<table border=\"1\">\n", Titles.Count));
             foreach (var t in Titles.Skip((page - 1) * 20).Take(20))
                 sb.AppendFormat(Inv, "<tr class=\"s_Bffffff\"><td>{0}</td><td>{1:yyyy/MM/dd HH:mm}</td><td>{2}</td><td>{3:D2}:{4:D2}</td><td>{5}</td><td>{6}</td><td><input type=\"hidden\" name=\"cTTLNO\" value=\"{0:D4}\"></td></tr>\n",
                     t.Id, t.Date, H(t.Station), (int)t.Length.TotalHours, t.Length.Minutes, H(t.Name), t.State);
-            sb.Append("</table>");
-            if (page * 20 < Titles.Count) sb.AppendFormat("\n<a href=\"/cgi-bin/title_list.cgi?TTL_PAGE={0}\">次へ</a>", page + 1);
-            return Page(sb.ToString());
+            return Page(sb.Append("</table>").ToString());
         }
 
         // 対象のタイトル (見つからない・保護なら error に)
@@ -491,7 +453,7 @@ namespace DigaStub
             var t = FindTitle(form, out error);
             if (error != null) return error;
             if (Get(form, "TTL_DEL") != null)
-                return Page(string.Format("<p>このタイトルを削除しますか？</p>\n<p>{0}</p>\n<form action=\"/cgi-bin/title_delq.cgi\" method=\"post\">\n{1}<input type=\"submit\" value=\"実行\">\n</form>", H(t.Name), Hidden("cTTLNO", t.Id.ToString("D4"))));
+                return Page(Confirm("このタイトルを削除しますか？", "title_delq.cgi", new Dictionary<string, string> { { "cTTLNO", t.Id.ToString("D4") } }));
             if (name.Trim().Length == 0) return Error("タイトルを入力してください。");
             if (name.IndexOfAny("\"\\/:*?<>|".ToCharArray()) >= 0) return Error("タイトルに使用できない文字が含まれています。");
             t.Name = name;
