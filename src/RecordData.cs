@@ -62,7 +62,7 @@ namespace DIGA録画予約アプリ {
 
 		/// <summary>録画一覧のデータ行を追加する</summary>
 		/// <param name="table">録画一覧のテーブル</param>
-		/// <param name="n">追加位置（-1 は末尾）</param>
+		/// <param name="n">呼び出し側の行番号（行は常に末尾に追加し、元の並び順は Index 列で保つ）</param>
 		/// <returns>データ行</returns>
 		public DataRow GetDataRow( DataTable table, int n ) {
 			Row = table.NewRow();
@@ -74,8 +74,7 @@ namespace DIGA録画予約アプリ {
 			Row["Status"] = Status;
 			Row["Data"] = this;
 			Row["Index"] = Index;
-			if( n < 0 || n >= table.Rows.Count ) table.Rows.Add( Row );
-			else table.Rows.InsertAt( Row, n );
+			table.Rows.Add( Row );
 			return Row;
 		}
 
