@@ -364,6 +364,7 @@ namespace DIGA録画予約アプリ {
 				if( !ViewList.Contains( data ) ) data.Append( ViewList );
 				return GetReserves();
 			}
+			ViewList.Remove( data );
 			if( data.RsvNo != 0 && !string.IsNullOrEmpty( data.Query ) ) Status.GetError( data.Change( this ) );
 			else Status.SetReserve( data );
 			return GetReserve();

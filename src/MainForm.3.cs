@@ -408,7 +408,7 @@ namespace DIGA録画予約アプリ
             if (queue.Count == 0)
             {
                 string title = string.Format("DIGA録画予約アプリ[{0}]  - 残量警告", diga.Name);
-                string text = string.Format("録画可能時間が {0} モードで {1:D2}:{2:D2} です。", diga.Status.Mode, diga.Status.Remain.Hours, diga.Status.Remain.Minutes);
+                string text = string.Format("録画可能時間が {0} モードで {1:D2}:{2:D2} です。", diga.Status.Mode, (int)diga.Status.Remain.TotalHours, diga.Status.Remain.Minutes);
                 ToolTipIcon icon = ToolTipIcon.Warning;
 
                 notifyIcon1.Visible = true;

@@ -620,8 +620,9 @@ namespace DIGA録画予約アプリ
 
 				foreach (RecordData record1 in records)
 				{
-					bindingData.Records.Add(record1.Clone(index++));
-					dataGridView3.Rows.Add(record1.GetObjects());
+					RecordData record2 = record1.Clone(index++);
+					bindingData.Records.Add(record2);
+					dataGridView3.Rows.Add(record2.GetObjects());
 				}
 				//画像の変更なし
 				imageChanged = false;
@@ -671,7 +672,7 @@ namespace DIGA録画予約アプリ
 				{
 					if (form.ShowDialog(this) == DialogResult.OK)
 					{
-						form.Record.No = dataGridView3.Rows.Count;
+						form.Record.No = dataGridView3.Rows.Count + 1;
 						bindingData.Records.Add(form.Record);
 						object[] o = form.Record.GetObjects();
 						dataGridView3.Rows.Add(o);

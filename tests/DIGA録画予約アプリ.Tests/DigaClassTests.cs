@@ -147,6 +147,14 @@ namespace DIGA録画予約アプリ.Tests
             Assert.Equal(3, stub.Server.Reserves.Count);
             Assert.Single(diga.ViewList);
             Assert.Contains(result, r => r.IsView && r.Title == "試聴");
+
+            // 一覧の試聴予約を録画予約に変えると機器に送られ、試聴予約ではなくなる
+            var listed = diga.ViewList[0];
+            listed.IsView = false;
+            result = (List<ReserveData>)Stub.Run(diga, new Job("Reserve", 4097, listed));
+            Assert.Equal(4, stub.Server.Reserves.Count);
+            Assert.Empty(diga.ViewList);
+            Assert.Single(result, r => r.Title == "試聴");
         }
 
         [Fact]
@@ -169,13 +177,19 @@ namespace DIGA録画予約アプリ.Tests
         [Fact]
         public void ClearJobDropsTheWaitingJobs()
         {
+            // 中断中の取得は実行中のジョブが終わっても待機したまま（画面の「中断」→「中止」）
+            diga.Suspend("GetRecord");
             diga.PushJob(new Job("Status"));
             diga.PushJob(new Job("GetRecord", 0x3101, 1));
+            Assert.Equal(8, diga.GetInAction("GetRecord"));
             diga.ClearJob();
-            Assert.Equal(12, diga.GetInAction(string.Empty));
+            Assert.True(diga.GetInAction("GetRecord") < 8);
             Stub.Run(diga);
             Assert.Empty(diga.RecordList);
-            Assert.True(diga.GetInAction(string.Empty) < 8);
+
+            // 中断も取り消されるので、次の取得はすぐ実行される
+            Stub.Run(diga, new Job("GetRecord", 0x3101, 1));
+            Assert.Equal(25, diga.RecordList.Count);
         }
     }
 }

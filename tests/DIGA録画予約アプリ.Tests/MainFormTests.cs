@@ -159,6 +159,7 @@ namespace DIGA録画予約アプリ.Tests
         {
             var timer = new Timer { Interval = 100 };
             int step = 0;
+            object shown = null;
             timer.Tick += (s, e) =>
             {
                 var dialog = Application.OpenForms.OfType<SettingForm>().FirstOrDefault();
@@ -176,6 +177,7 @@ namespace DIGA録画予約アプリ.Tests
                 else if (regions.Items.Count > 0 && regions.Enabled)
                 {
                     timer.Stop();
+                    shown = regions.SelectedItem;
                     regions.SelectedItem = regions.Items.Cast<RegionData>().Single(r => r.Name == "東京");
                     Find<Button>(dialog).Single(b => b.Text == "OK").PerformClick();
                 }
@@ -183,11 +185,32 @@ namespace DIGA録画予約アプリ.Tests
             timer.Start();
             Call(form, "toolStripDropDownButton5_Click", form, EventArgs.Empty);
 
+            Assert.Null(shown);  // 地域を選ぶまでは、どの地域も選ばれていない
             var added = SettingRoot.Deserialize(settingFile).List.Single(d => d.Name == "DIGA2");
             Assert.Equal("diga", added.Password);
             Assert.Equal(23, added.RegionCode);
             Assert.Equal(new[] { "地上D", "BS" }, added.ChannelList.Select(c => c.Name));
             Assert.Equal(2, Get<ToolStripSplitButton>(form, "toolStripSplitButton3").DropDownItems.Count);
+        }
+
+        [Fact]
+        public void RemovingEveryDeviceLeavesThePlaceholderThatDoesNotLogIn()
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<SettingForm>().FirstOrDefault();
+                if (dialog == null) return;
+                timer.Stop();
+                Find<Button>(dialog).Single(b => b.Text == "削除").PerformClick();
+                Find<Button>(dialog).Single(b => b.Text == "OK").PerformClick();
+            };
+            timer.Start();
+            Call(form, "toolStripDropDownButton5_Click", form, EventArgs.Empty);
+
+            Assert.Equal(StatusData.Empty, form.Diga.Name);
+            Assert.True(form.Diga.GetInAction(string.Empty) < 8);
+            Assert.True(Get<ToolStripStatusLabel>(form, "toolStripStatusLabel4").Visible);
         }
 
         [Fact]
@@ -211,6 +234,41 @@ namespace DIGA録画予約アプリ.Tests
             Call(form, "比較先に設定ToolStripMenuItem_Click", form, EventArgs.Empty);
             var row = Assert.Single(grid.Rows.Cast<DataGridViewRow>());
             Assert.Equal("番組3", row.Cells[2].Value);
+        }
+
+        [Fact]
+        public void ANewDiscFromSelectedRecordsHoldsCopiesNumberedInOrderAndANewRecordComesNext()
+        {
+            string dir = Temp();
+            RecordData.Serialize(Path.Combine(dir, "a.xml"), DiscTests.Disc("春の嵐", "ドラマ", 4, 1).Records);
+            var tree = Get<TreeView>(form, "treeView1");
+            var grid = Get<DataGridView>(form, "dataGridView3");
+            Call(form, "UpdateTreeView1", tree, dir);
+            tree.SelectedNode = tree.SelectedNode.Nodes.Cast<TreeNode>().Single(n => n.Text == "a.xml");
+            grid.ClearSelection();
+            grid.Rows[3].Selected = grid.Rows[1].Selected = true;
+
+            // 右クリックと同じく、メニューの SourceControl を一覧にする（Mono の内部メソッド）
+            Call(Get<ContextMenuStrip>(form, "contextMenuStrip4"), "SetSourceControl", grid);
+            Call(form, "ディスク情報を新規作成ToolStripMenuItem_Click", Get<ToolStripMenuItem>(form, "ディスク情報を新規作成ToolStripMenuItem"), EventArgs.Empty);
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<RecordForm>().FirstOrDefault();
+                if (dialog == null) return;
+                timer.Stop();
+                Get<TextBox>(dialog, "textBoxTitle").Text = "追加した番組";
+                Find<Button>(dialog).Single(b => b.Text == "OK").PerformClick();
+            };
+            timer.Start();
+            Call(form, "レコードを新規追加ToolStripMenuItem_Click", Get<ToolStripMenuItem>(form, "レコードを新規追加ToolStripMenuItem"), EventArgs.Empty);
+
+            // 行はディスク情報の複製（元の一覧のデータではない）で、並び順は 1 から
+            var records = Get<DiscData>(form, "bindingData").Records;
+            Assert.Equal(new[] { "春の嵐 第2話", "春の嵐 第4話", "追加した番組" }, records.Select(r => r.Title));
+            Assert.Equal(new[] { 1, 2, 3 }, records.Select(r => r.No));
+            for (int i = 0; i < 3; i++) Assert.Same(records[i], grid.Rows[i].Cells[4].Value);
+            Assert.Equal(new object[] { 1, 2, 3 }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[5].Value));
         }
 
         [Fact]
