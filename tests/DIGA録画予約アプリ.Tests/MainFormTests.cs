@@ -85,16 +85,11 @@ namespace DIGA録画予約アプリ.Tests
         [Fact]
         public void AReservationMadeInReserveFormFromTheTrayMenuReachesTheDevice()
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            WhenShown<ReserveForm>(dialog =>
             {
-                var dialog = Application.OpenForms.OfType<ReserveForm>().FirstOrDefault();
-                if (dialog == null) return;
-                timer.Stop();
                 Find<TextBox>(dialog).First().Text = "トレイからの予約";
                 Find<Button>(dialog).Single(b => b.Text == "録画予約").PerformClick();
-            };
-            timer.Start();
+            });
             Call(form, "予約ToolStripMenuItem_Click", form, EventArgs.Empty);
             Stub.Wait(() => !form.Diga.Worker.IsBusy && form.Diga.GetInAction(string.Empty) < 8);
             Assert.Contains(stub.Server.Reserves, r => r.Name == "トレイからの予約");
@@ -196,16 +191,11 @@ namespace DIGA録画予約アプリ.Tests
         [Fact]
         public void RemovingEveryDeviceLeavesThePlaceholderThatDoesNotLogIn()
         {
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            WhenShown<SettingForm>(dialog =>
             {
-                var dialog = Application.OpenForms.OfType<SettingForm>().FirstOrDefault();
-                if (dialog == null) return;
-                timer.Stop();
                 Find<Button>(dialog).Single(b => b.Text == "削除").PerformClick();
                 Find<Button>(dialog).Single(b => b.Text == "OK").PerformClick();
-            };
-            timer.Start();
+            });
             Call(form, "toolStripDropDownButton5_Click", form, EventArgs.Empty);
 
             Assert.Equal(StatusData.Empty, form.Diga.Name);
@@ -251,16 +241,11 @@ namespace DIGA録画予約アプリ.Tests
             // 右クリックと同じく、メニューの SourceControl を一覧にする（Mono の内部メソッド）
             Call(Get<ContextMenuStrip>(form, "contextMenuStrip4"), "SetSourceControl", grid);
             Call(form, "ディスク情報を新規作成ToolStripMenuItem_Click", Get<ToolStripMenuItem>(form, "ディスク情報を新規作成ToolStripMenuItem"), EventArgs.Empty);
-            var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
+            WhenShown<RecordForm>(dialog =>
             {
-                var dialog = Application.OpenForms.OfType<RecordForm>().FirstOrDefault();
-                if (dialog == null) return;
-                timer.Stop();
                 Get<TextBox>(dialog, "textBoxTitle").Text = "追加した番組";
                 Find<Button>(dialog).Single(b => b.Text == "OK").PerformClick();
-            };
-            timer.Start();
+            });
             Call(form, "レコードを新規追加ToolStripMenuItem_Click", Get<ToolStripMenuItem>(form, "レコードを新規追加ToolStripMenuItem"), EventArgs.Empty);
 
             // 行はディスク情報の複製（元の一覧のデータではない）で、並び順は 1 から
@@ -322,6 +307,20 @@ namespace DIGA録画予約アプリ.Tests
             Directory.CreateDirectory(dir);
             temps.Add(dir);
             return dir;
+        }
+
+        // ダイアログが開いたら一度だけ操作する（ShowDialog の間も Timer は動く）
+        static void WhenShown<T>(Action<T> act) where T : Form
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                var dialog = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (dialog == null) return;
+                timer.Stop();
+                act(dialog);
+            };
+            timer.Start();
         }
 
         static IEnumerable<T> Find<T>(Control parent) where T : Control
