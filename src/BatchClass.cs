@@ -299,7 +299,7 @@ namespace DIGA録画予約アプリ {
                 RecordData.Serialize(file, list);
             } else {
                 //拡張子から区切り文字を決定し、ファイルを保存する
-                string delimiter = Path.GetExtension(file).EndsWith("csv") ? "," : "\t";
+                string delimiter = Path.GetExtension(file).ToLower().EndsWith("csv") ? "," : "\t";
                 RecordData.WriteFile(file, list, delimiter, header, status);
             }
         }

@@ -532,7 +532,7 @@ namespace DIGA録画予約アプリ
 
         private List<RecordData> UpdateRecord(string file)
         {
-            string extension = Path.GetExtension(file);
+            string extension = Path.GetExtension(file).ToLower();
             List<RecordData> records = extension.EndsWith("xml") ? RecordData.Deserialize(file) : RecordData.ReadFile(file, extension.EndsWith("csv") ? "," : "\t");
             ClearRecord();
 
@@ -618,7 +618,7 @@ namespace DIGA録画予約アプリ
                     }
                     else
                     {
-                        recordsC = new List<RecordData>();
+                        recordsD = new List<RecordData>();
                     }
                 }
                 else if (File.Exists(path))
@@ -1022,7 +1022,7 @@ namespace DIGA録画予約アプリ
                 int margin = 3;
                 Rectangle dragrect = new Rectangle(e.X - margin, e.Y - margin, margin * 2, margin * 2);
 
-                if (dragPoint != Point.Empty && dragrect.Contains(dragPoint))
+                if (dragPoint != Point.Empty && !dragrect.Contains(dragPoint))
                 {
                     DoDragDrop(dragControl.Text, DragDropEffects.Copy);
                 }

@@ -136,7 +136,7 @@ namespace DIGA録画予約アプリ
                 string filePath = radioButton2.Checked
                     ? Regex.Replace(textBox2.Text, @"[\|/|:|\*|?|""|<|>|\\|]", "_")
                     : string.Format("[{0}] {1:yyyy-MM-dd} ", "Disc", DateTime.Now);
-                string discPath = (radioButton2.Checked && !File.Exists(Path.Combine(initialDirectory, filePath)))
+                string discPath = (radioButton2.Checked && !File.Exists(Path.Combine(initialDirectory, filePath + ".xml")))
                     ? Path.Combine(initialDirectory, filePath)
                     : MainForm.GetFilePath(initialDirectory, filePath, 1, ".xml");
                 saveFileDialog2.InitialDirectory = initialDirectory;
@@ -156,8 +156,8 @@ namespace DIGA録画予約アプリ
                             ? bindingData.ClassPath : bindingData.FilePath;
                         SelectNode(treeView2, path, true);
                     }
+                    imageChanged = false;
                 }
-                imageChanged = false;
                 SetButtonState();
             }
             catch (Exception ex)
@@ -399,7 +399,7 @@ namespace DIGA録画予約アプリ
                     }
                     else
                     {
-                        string delimiter = Path.GetExtension(filePath).EndsWith("csv") ? "," : "\t";
+                        string delimiter = ext.EndsWith("csv") ? "," : "\t";
                         RecordData.WriteFile(filePath, list, delimiter, isOutputHeader, isHarfSpace);
                     }
                     dialog.InitialDirectory = Path.GetDirectoryName(filePath);
@@ -486,7 +486,7 @@ namespace DIGA録画予約アプリ
                     : button32.Equals(button)
                         ? this.textBox4 : this.textBox5;
                 string filePath = textBox.Text;
-                filePath = filePath.Replace(@"\\", @"\");
+                filePath = Regex.Replace(filePath, @"(?<=.)\\\\", @"\"); // 先頭の \\（ネットワークのパス）は残す
                 if (!string.IsNullOrEmpty(filePath))
                 {
                     var process = new Process
@@ -690,7 +690,7 @@ namespace DIGA録画予約アプリ
                     string ext = Path.GetExtension(filePath).ToLower();
                     List<DiscData> list = discList;
                     bool isOutputHeader = ExMessageBox.Show(this, "列ヘッダを付加しますか？", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
-                    string delimiter = Path.GetExtension(filePath).EndsWith("csv") ? "," : "\t";
+                    string delimiter = ext.EndsWith("csv") ? "," : "\t";
                     DiscData.WriteFile(filePath, list, delimiter, isOutputHeader);
                     dialog.InitialDirectory = Path.GetDirectoryName(filePath);
                     dialog.FileName = filePath;
@@ -795,10 +795,12 @@ namespace DIGA録画予約アプリ
                 if (Program.IsReport)
                 {
                     pictureBoxF.SetBounds(this.Left, this.Top, 88, 88, BoundsSpecified.Size);
-                    GraphicsPath gp = new GraphicsPath();
-                    gp.AddEllipse(new Rectangle(-1, -1, 90, 90));
-                    gp.AddEllipse(new Rectangle(16, 16, 58, 58));
-                    pictureBoxF.Region = new Region(gp);
+                    using (GraphicsPath gp = new GraphicsPath())
+                    {
+                        gp.AddEllipse(new Rectangle(-1, -1, 90, 90));
+                        gp.AddEllipse(new Rectangle(16, 16, 58, 58));
+                        pictureBoxF.Region = new Region(gp);
+                    }
                     splitContainerF.Panel1Collapsed = true;
                     reportViewer1_SizeChanged(this.reportViewer1, e);
                     buttonF3_Click(this.buttonF3, e);

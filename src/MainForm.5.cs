@@ -444,9 +444,11 @@ namespace DIGA録画予約アプリ
 				TreeView tree = (item.Owner as ContextMenuStrip).SourceControl as TreeView;
 				using (InputForm form = new InputForm())
 				{
-					string path = treeView2.Equals(tree) ? discData.FilePath : tree.SelectedNode.FullPath;
+					//読み込み中のディスク情報のノード（分類構造のディスク、フォルダ構造ではそのファイル）か
+					bool isDisc = treeView2.Equals(tree) && discData != null && (tree.SelectedNode.FullPath.StartsWith("[DiscList]") || tree.SelectedNode.FullPath == discData.FilePath);
+					string path = isDisc ? discData.FilePath : tree.SelectedNode.FullPath;
 					string path1 = form.FilePath = path;
-					if (treeView2.Equals(tree))
+					if (isDisc)
 					{
 						//タイトルを渡す
 						form.Title = discData.Title;
@@ -464,6 +466,8 @@ namespace DIGA録画予約アプリ
 						if (!File.Exists(path2) || ExMessageBox.Show(this, "既に同名のファイルが存在します。上書きしますか？",
 							this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Exclamation) == DialogResult.Yes)
 						{
+							//上書きする時は、別の名前のファイルを先に削除する
+							if (File.Exists(path2) && !string.Equals(Path.GetFileName(path1), Path.GetFileName(path2), StringComparison.OrdinalIgnoreCase)) File.Delete(path2);
 							if (File.Exists(path1))
 							{
 								File.Move(path1, path2);
@@ -472,7 +476,7 @@ namespace DIGA録画予約アプリ
 							{
 								Directory.Move(path1, path2);
 							}
-							if (treeView2.Equals(tree))
+							if (isDisc)
 							{
 								discData.FilePath = bindingData.FilePath = path2;
 							}

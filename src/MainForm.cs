@@ -405,7 +405,7 @@ namespace DIGA録画予約アプリ
 				if (fileDialog.ShowDialog(this) == DialogResult.OK)
 				{
 					string path = fileDialog.FileName;
-					string ext2 = Path.GetExtension(path);
+					string ext2 = Path.GetExtension(path).ToLower();
 					List<RecordData> data = ext2.EndsWith("xml") ? RecordData.Deserialize(path) : RecordData.ReadFile(path, ext2.EndsWith("csv") ? "," : "\t");
 					// 並び替え（番組名）
 					int titleColumeIndex = dataGrid.Columns.Count - 1;
@@ -493,7 +493,7 @@ namespace DIGA録画予約アプリ
 					}
 					else
 					{
-						string split = Path.GetExtension(path2).EndsWith("csv") ? "," : "\t";
+						string split = Path.GetExtension(path2).ToLower().EndsWith("csv") ? "," : "\t";
 						RecordData.WriteFile(path2, data, split, flag2, flag3);
 					}
 					fileDialog.InitialDirectory = Path.GetDirectoryName(path2);

@@ -125,20 +125,20 @@ namespace DIGA録画予約アプリ
     {
       try
       {
-        var o = new PerformanceCounter("Process", "Creating Process Id", Title);
-        if (Regex.Match(Process.GetProcessById((int)o.RawValue).ProcessName,
-          "^Cmd$", RegexOptions.IgnoreCase).Success)
-        {
-          /*
-          * 親プロセスがコマンド プロンプトの時は、親のコンソールへ Console.WriteLine()で
-          *  出力する。
-          */
-          AttachConsole(unchecked((uint)(-1)));
-          Console.WriteLine(text);
+        using (var o = new PerformanceCounter("Process", "Creating Process Id", Title))
+          if (Regex.Match(Process.GetProcessById((int)o.RawValue).ProcessName,
+            "^Cmd$", RegexOptions.IgnoreCase).Success)
+          {
+            /*
+            * 親プロセスがコマンド プロンプトの時は、親のコンソールへ Console.WriteLine()で
+            *  出力する。
+            */
+            AttachConsole(unchecked((uint)(-1)));
+            Console.WriteLine(text);
 
-          FreeConsole(); return true;
-        }
-        else { return false; }
+            FreeConsole(); return true;
+          }
+          else { return false; }
       }
       catch { return false; }
     }

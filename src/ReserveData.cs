@@ -234,8 +234,7 @@ namespace DIGA録画予約アプリ {
 		/// <param name="delete">削除フラグ</param>
 		/// <returns>予約登録データを送信した時のHTML内容</returns>
 		public string Edit( DigaClass diga, bool delete ) {
-			diga.Client.Headers.Add( "Content-Type", "application/x-www-form-urlencoded" );
-			diga.Client.Headers.Add( "Content-Type", "text/html; charset=Shift-JIS" );
+			diga.Client.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
 
 			Uri uri = GetReserveUri( diga );
 			string html = diga.DownloadString( uri );
@@ -371,7 +370,7 @@ namespace DIGA録画予約アプリ {
 			table["cCHSRC"] = Station.Channel.Text;
 			table["cCHNUM"] = Station.Text;
 			table["cRSPD1"] = Mode.Text;
-			table["cTHEX"] = _Title;
+			table["cTHEX"] = HttpUtility.UrlEncode( _Title, Encoding.GetEncoding( "Shift-JIS" ) );
 
 			/*リピート情報
 			 * cSUN - cSAT
@@ -401,7 +400,7 @@ namespace DIGA録画予約アプリ {
 		/// <returns>REQUEST URI</returns>
 		public Uri GetReserveUri( DigaClass diga ) {
 			string query = Query.TrimStart( '?', '&' );
-			return new Uri( diga.Setting.Uri, "/cgi-bin/reserve_list.cgi? " + query );
+			return new Uri( diga.Setting.Uri, "/cgi-bin/reserve_list.cgi?" + query );
 		}
 
 		public static int Compare( object x, object y ) {

@@ -130,6 +130,7 @@ namespace DIGA録画予約アプリ
                 catch { break; }
                 if (GetStatus(html))
                 {
+                    Error = string.Empty;
                     OnRemainEvent(new EventArgs());
                     return true;
                 }
@@ -176,7 +177,7 @@ namespace DIGA録画予約アプリ
                     }
                 }
                 if (matches.Count > 5) date = DateTime.Now;
-                else Error = "機器状態を取得できませんでした。";
+                else { Error = "機器状態を取得できませんでした。"; return false; }
             }
             return !IsBusy;
         }
@@ -303,6 +304,7 @@ namespace DIGA録画予約アプリ
 
         public bool ChangePower()
         {
+            if (IsInvalid) if (!GetStatus()) return false;
             return ChangePower(!IsPower);
         }
 

@@ -197,7 +197,7 @@ namespace DigaStub
             response.Close();
         }
 
-        // フォームの値: & と最初の = で分け、Shift_JIS として URL デコード (生の Shift_JIS バイトも可)、名前は前後の空白を除く
+        // フォームの値: & と最初の = で分け、Shift_JIS として URL デコード (生の Shift_JIS バイトも可)
         private static Form Parse(byte[] data)
         {
             var form = new Form();
@@ -206,7 +206,7 @@ namespace DigaStub
                 int amp = Array.IndexOf(data, (byte)'&', i);
                 if (amp < 0) amp = data.Length;
                 int eq = Array.IndexOf(data, (byte)'=', i, amp - i);
-                string name = Decode(data, i, eq < 0 ? amp : eq).Trim();
+                string name = Decode(data, i, eq < 0 ? amp : eq);
                 if (name.Length > 0) form.Add(new KeyValuePair<string, string>(name, eq < 0 ? "" : Decode(data, eq + 1, amp)));
                 i = amp + 1;
             }

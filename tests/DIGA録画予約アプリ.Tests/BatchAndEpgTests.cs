@@ -35,7 +35,7 @@ namespace DIGA録画予約アプリ.Tests
             var root = new SettingRoot();
             root.List.Add(stub.Setting());
             SettingRoot.Serialize(settingFile, root);
-            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".csv");
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".CSV");   // 拡張子の大文字・小文字は問わない
 
             var batch = new BatchClass(new[] { "/diga", "DIGA", "/path", file, "/header", "True" });
             Assert.False(batch.Help || batch.Error);

@@ -69,6 +69,12 @@ namespace DIGA録画予約アプリ.Tests
             // 次のジョブの開始でエラーは消える
             Stub.Run(diga, new Job("Status"));
             Assert.False(diga.Status.IsError);
+
+            // 状態の表がないページは取得の失敗で、次に読めた時にエラーは消える
+            Assert.False(diga.Status.GetStatus("<html><body>DIGA</body></html>"));
+            Assert.True(diga.Status.IsError);
+            Assert.True(diga.Status.GetStatus());
+            Assert.False(diga.Status.IsError);
         }
 
         [Fact]

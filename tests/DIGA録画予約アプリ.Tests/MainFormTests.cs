@@ -299,6 +299,53 @@ namespace DIGA録画予約アプリ.Tests
             Assert.Contains("VisibleTitle = True", text);
         }
 
+        [Fact]
+        public void RenamingInTheDiscFolderTreeRenamesTheChosenNodeAndOverwritesOnYes()
+        {
+            string dir = Temp();
+            Directory.CreateDirectory(Path.Combine(dir, "sub"));
+            DiscData.Serialize(Path.Combine(dir, "a.xml"), DiscTests.Disc("春の嵐", "ドラマ", 3, 1));
+            DiscData.Serialize(Path.Combine(dir, "b.xml"), DiscTests.Disc("空の城", "映画", 1, 2));
+            var tree = Get<TreeView>(form, "treeView2");
+            Call(form, "UpdateTreeView1", tree, dir);   // フォルダ構造
+            var folder = tree.SelectedNode;
+            Func<string, TreeNode> node = name => folder.Nodes.Cast<TreeNode>().Single(n => n.Text == name);
+
+            // 読み込んだディスクではなく、選んだフォルダの名前が変わる
+            tree.SelectedNode = node("a.xml");
+            tree.SelectedNode = node("sub");
+            Rename(tree, "sub2");
+            Assert.True(Directory.Exists(Path.Combine(dir, "sub2")));
+            Assert.True(File.Exists(Path.Combine(dir, "a.xml")));
+
+            // 既にあるファイルの名前にすると、確認に「はい」で上書きする
+            tree.SelectedNode = node("b.xml");
+            Rename(tree, "a.xml");
+            Assert.False(File.Exists(Path.Combine(dir, "b.xml")));
+            Assert.Equal("空の城", DiscData.Deserialize(Path.Combine(dir, "a.xml")).Title);
+            Assert.Equal("a.xml", Path.GetFileName(Get<DiscData>(form, "discData").FilePath));
+        }
+
+        // 名前の変更に新しい名前を入れ、確認のメッセージには Yes（エラーなら OK）で答える
+        void Rename(TreeView tree, string name)
+        {
+            Call(Get<ContextMenuStrip>(form, "contextMenuStrip3"), "SetSourceControl", tree);
+            WhenShown<InputForm>(dialog =>
+            {
+                Find<TextBox>(dialog).Single().Text = name;
+                Find<Button>(dialog).Single(b => b.Text == "OK").PerformClick();
+            });
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                    Find<Button>(box).First(b => b.Text == "Yes" || b.Text == "OK").PerformClick();
+            };
+            timer.Start();
+            Call(form, "名前の変更ToolStripMenuItem_Click", Get<ToolStripMenuItem>(form, "名前の変更ToolStripMenuItem"), EventArgs.Empty);
+            timer.Stop();
+        }
+
         readonly List<string> temps = new List<string>();
 
         string Temp()
