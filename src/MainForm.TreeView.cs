@@ -298,7 +298,6 @@ namespace DIGA録画予約アプリ
                 ShowError(ex);
             }
         }
-// ----
         private void notifyIcon1_Click(object sender, EventArgs e)
         {
             表示ToolStripMenuItem_Click(sender, e);
@@ -449,13 +448,11 @@ namespace DIGA録画予約アプリ
                 }
             }
         }
-// ----
         private void treeView1_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
             try
             {
-                string path = e.Node.FullPath;
-                TreeNode node = GetTreeNode(e.Node, false);
+                GetTreeNode(e.Node, false);
             }
             catch (Exception ex)
             {
@@ -558,13 +555,11 @@ namespace DIGA録画予約アプリ
                 }
             }
         }
-// ----
         private void treeView2_BeforeExpand(object sender, TreeViewCancelEventArgs e)
         {
             try
             {
-                string path = e.Node.FullPath;
-                TreeNode node = GetTreeNode(e.Node, true);
+                GetTreeNode(e.Node, true);
             }
             catch (Exception ex)
             {
@@ -958,7 +953,6 @@ namespace DIGA録画予約アプリ
                 }
             }
         }
-// ----
         private void textBox_DragEnter(object sender, DragEventArgs e)
         {
             try
@@ -1063,9 +1057,6 @@ namespace DIGA録画予約アプリ
         {
             try
             {
-                Control pictureBox = sender as Control;
-                Point point = pictureBox.PointToClient(Control.MousePosition);
-
                 e.Effect = e.Data.GetDataPresent(DataFormats.FileDrop) ? DragDropEffects.Copy : DragDropEffects.None;
             }
             catch (Exception ex)
@@ -1078,7 +1069,6 @@ namespace DIGA録画予約アプリ
         {
             try
             {
-                PictureBox pictureBox = pictureBox3 as PictureBox;
                 string[] paths = e.Data.GetData(DataFormats.FileDrop, false) as string[];
 
                 if (paths.Length > 0 && File.Exists(paths[0]))
