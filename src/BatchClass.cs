@@ -163,7 +163,7 @@ namespace DIGA録画予約アプリ {
                     Diga.Login(Diga.Setting.CryptoPassword);
 
                     //スタンバイオンの要求
-                    Diga.PushJob(new DigaClass.Job("Power", 4101, true));
+                    Diga.PushJob(new DigaClass.Job("Power", 0x1005, true));
 
                     //録画済み番組のリストの取得要求
                     Diga.PushJob(new DigaClass.Job("GetRecord", 0x3101, 1));

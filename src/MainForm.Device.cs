@@ -58,7 +58,7 @@ namespace DIGA録画予約アプリ
                 {
                     DialogResult result = form.ShowDialog(this);
                     if (result == DialogResult.Yes || result == DialogResult.No)
-                        Diga.PushJob(new DigaClass.Job("Reserve", 4097, info));
+                        Diga.PushJob(new DigaClass.Job("Reserve", 0x1001, info));
                 }
             }
             catch (Exception ex)
@@ -411,7 +411,7 @@ namespace DIGA録画予約アプリ
                         {
                             result = form.ShowDialog(this);
                             if (result == DialogResult.Yes || result == DialogResult.No)
-                                Diga.PushJob(new DigaClass.Job("Reserve", 4097, info));
+                                Diga.PushJob(new DigaClass.Job("Reserve", 0x1001, info));
                         }
                     }
                 }
@@ -567,7 +567,7 @@ namespace DIGA録画予約アプリ
                     DialogResult result = form.ShowDialog(this);
                     ReserveData info = form.GetReserve();
                     if (result == DialogResult.Yes || result == DialogResult.No)
-                        Diga.PushJob(new DigaClass.Job("Reserve", 4097, info));
+                        Diga.PushJob(new DigaClass.Job("Reserve", 0x1001, info));
                 }
             }
             catch (Exception ex)
@@ -585,7 +585,7 @@ namespace DIGA録画予約アプリ
         {
             try
             {
-                Diga.PushJob(new DigaClass.Job("Rec", 4097, true));
+                Diga.PushJob(new DigaClass.Job("Rec", 0x1001, true));
             }
             catch (Exception ex)
             {
@@ -597,7 +597,7 @@ namespace DIGA録画予約アプリ
         {
             try
             {
-                Diga.PushJob(new DigaClass.Job("Rec", 4099, false));
+                Diga.PushJob(new DigaClass.Job("Rec", 0x1003, false));
             }
             catch (Exception ex)
             {
@@ -609,7 +609,7 @@ namespace DIGA録画予約アプリ
         {
             try
             {
-                Diga.PushJob(new DigaClass.Job("Stop", 4098, false));
+                Diga.PushJob(new DigaClass.Job("Stop", 0x1002, false));
             }
             catch (Exception ex)
             {
@@ -757,7 +757,7 @@ namespace DIGA録画予約アプリ
             try
             {
                 int id = (int)(sender as ToolStripItem).Tag;
-                Diga.PushJob(new DigaClass.Job("Off", 4100, id));
+                Diga.PushJob(new DigaClass.Job("Off", 0x1004, id));
             }
             catch (Exception ex)
             {
@@ -854,7 +854,7 @@ namespace DIGA録画予約アプリ
             try
             {
                 dataSet1.Tables["ReserveTable"].Rows.Clear();
-                Diga.PushJob(new DigaClass.Job("GetReserve", 12289, 1)); // 変更前の予約情報を取得
+                Diga.PushJob(new DigaClass.Job("GetReserve", 0x3001, 1)); // 変更前の予約情報を取得
             }
             catch (Exception ex)
             {

@@ -84,8 +84,8 @@ namespace DIGA録画予約アプリ
 
                         if (record != null && record.Flag == 1)
                         {
-                            int seq = 4352 + record.Index;
-                            Diga.PushJob(new DigaClass.Job("SetRecord", seq, record));
+                            int priority = 0x1100 + record.Index;
+                            Diga.PushJob(new DigaClass.Job("SetRecord", priority, record));
 
                             row.Selected = false;
                         }
@@ -103,7 +103,7 @@ namespace DIGA録画予約アプリ
 
                                 if (status == DialogResult.Yes || status == DialogResult.No)
                                 {
-                                    Diga.PushJob(new DigaClass.Job("Reserve", 4097, reserve));
+                                    Diga.PushJob(new DigaClass.Job("Reserve", 0x1001, reserve));
                                 }
                             }
                         }
@@ -179,8 +179,8 @@ namespace DIGA録画予約アプリ
 
                         if (record != null && record.Flag == 3)
                         {
-                            int seq = 4352 + record.Index;
-                            Diga.PushJob(new DigaClass.Job("DelRecord", seq, record));
+                            int priority = 0x1100 + record.Index;
+                            Diga.PushJob(new DigaClass.Job("DelRecord", priority, record));
                         }
                     }
 
@@ -192,8 +192,8 @@ namespace DIGA録画予約アプリ
                         {
                             if (!reserve.IsView)
                             {
-                                int seq = 4352 + reserve.RsvNo;
-                                Diga.PushJob(new DigaClass.Job("DelReserve", seq, reserve));
+                                int priority = 0x1100 + reserve.RsvNo;
+                                Diga.PushJob(new DigaClass.Job("DelReserve", priority, reserve));
                             }
                             else
                             {
@@ -322,8 +322,8 @@ namespace DIGA録画予約アプリ
                 {
                     ReserveData item = queue.Dequeue();
 
-                    item.Diga.PushJob(new DigaClass.Job("Power", 4101, true));
-                    item.Diga.PushJob(new DigaClass.Job("Station", 4101, item.Station));
+                    item.Diga.PushJob(new DigaClass.Job("Power", 0x1005, true));
+                    item.Diga.PushJob(new DigaClass.Job("Station", 0x1005, item.Station));
                 }
             }
             catch (Exception ex)
