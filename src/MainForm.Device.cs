@@ -27,7 +27,7 @@ namespace DIGA録画予約アプリ
                     {
                         dgv.SortedColumn.HeaderCell.SortGlyphDirection = SortOrder.None;
                     }
-                    sortOrder = (ListSortDirection.Ascending == sortOrder) ? ListSortDirection.Descending : ListSortDirection.Ascending; ;
+                    sortOrder = (ListSortDirection.Ascending == sortOrder) ? ListSortDirection.Descending : ListSortDirection.Ascending;
                     int clkColumnIndex = dgv.Columns.Count - 1;
                     DataGridViewColumn column = dgv.Columns[clkColumnIndex];
                     dgv.Sort(column, sortOrder);
@@ -332,15 +332,15 @@ namespace DIGA録画予約アプリ
         // 表示更新
         public void SetVisible()
         {
-            int action_01 = Diga.GetInAction("GetRecord");
-            int action_02 = Diga.GetInAction("Update");
-            int action_03 = Diga.GetInAction("Reserve");
+            int recordAction = Diga.GetInAction("GetRecord");
+            int updateAction = Diga.GetInAction("Update");
+            int reserveAction = Diga.GetInAction("Reserve");
 
-            button1.Text = (action_01 >= 12) ? "中断" : ((action_01 >= 8) ? "再開" : "更新");
-            button2.Text = (action_02 >= 12) ? "中断" : ((action_02 >= 8) ? "再開" : "変更");
+            button1.Text = (recordAction >= 12) ? "中断" : ((recordAction >= 8) ? "再開" : "更新");
+            button2.Text = (updateAction >= 12) ? "中断" : ((updateAction >= 8) ? "再開" : "変更");
 
-            pictureBox1.Visible = (action_01 | action_02) >= 12;
-            pictureBox2.Visible = action_03 >= 12;
+            pictureBox1.Visible = (recordAction | updateAction) >= 12;
+            pictureBox2.Visible = reserveAction >= 12;
         }
 
         // EX-WebBrowser ナビゲーション
@@ -871,7 +871,7 @@ namespace DIGA録画予約アプリ
         {
             try
             {
-                DataGridView dataGridView = (((((sender as ToolStripMenuItem).Owner as ContextMenuStrip).SourceControl) as DataGridView));
+                DataGridView dataGridView = ((sender as ToolStripMenuItem).Owner as ContextMenuStrip).SourceControl as DataGridView;
                 int count = (dataGridView.SelectedRows.Count > 1) ? dataGridView.SelectedRows.Count : dataGridView.Rows.Count;
                 if (count > 1 && dataGridView2.Equals(dataGridView))
                     if (Utilities.ExMessageBox.Show(this, string.Format("{0:#,0} 件のレコードの変更を行いますか？", count), this.Text,
@@ -902,7 +902,7 @@ namespace DIGA録画予約アプリ
         {
             try
             {
-                DataGridView dataGridView = (((((sender as ToolStripMenuItem).Owner as ContextMenuStrip).SourceControl) as DataGridView));
+                DataGridView dataGridView = ((sender as ToolStripMenuItem).Owner as ContextMenuStrip).SourceControl as DataGridView;
                 int count = (dataGridView.SelectedRows.Count > 1) ? dataGridView.SelectedRows.Count : dataGridView.Rows.Count;
                 if (count > 1 && dataGridView2.Equals(dataGridView))
                     if (Utilities.ExMessageBox.Show(this, string.Format("{0:#,0} 件のレコードの変更を行いますか？", count), this.Text,
