@@ -520,7 +520,7 @@ namespace DIGA録画予約アプリ
                 using (SettingForm form = new SettingForm(this))
                     if (form.ShowDialog(this) == DialogResult.OK)
                     {
-                        SettingRoot.Serialize(filePath1, SettingRoot);
+                        SettingRoot.Serialize(settingFilePath, SettingRoot);
                         LoadDiga();
                     }
 

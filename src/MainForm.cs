@@ -162,11 +162,11 @@ namespace DIGA録画予約アプリ
 						SettingRoot.Disc.CustomDate2 = toolStripTextBox2.Text;
 						SettingRoot.Disc.CustomDate3 = toolStripTextBox3.Text;
 						SettingRoot.Disc.CustomDateJoin = toolStripTextBox4.Text;
-						SettingRoot.Serialize(filePath1, SettingRoot);
+						SettingRoot.Serialize(settingFilePath, SettingRoot);
 
 						// 設定予約リストをファイルに保存する
 						List<ReserveData> rsvlist = ReserveData.GetReserveList(DigaList);
-						if (rsvlist.Count != 0) ReserveData.Serialize(filePath2, rsvlist);
+						if (rsvlist.Count != 0) ReserveData.Serialize(reserveFilePath, rsvlist);
 
 						// トレイアイコンを隠す
 						notifyIcon1.Visible = false;
@@ -181,7 +181,7 @@ namespace DIGA録画予約アプリ
 		void Initialize()
 		{
 			// DIGAリストの読み込み
-			SettingRoot = SettingRoot.Deserialize(filePath1);
+			SettingRoot = SettingRoot.Deserialize(settingFilePath);
 			SettingRoot.SetChannel();
 			SettingRoot.List.Sort();
 			DigaList.Clear();
@@ -199,9 +199,9 @@ namespace DIGA録画予約アプリ
 			}
 
 			// 録画予約リストの読み込み
-			if (File.Exists(filePath2))
+			if (File.Exists(reserveFilePath))
 			{
-				ReserveData.SetReserveList(ReserveData.Deserialize(filePath2), DigaList);
+				ReserveData.SetReserveList(ReserveData.Deserialize(reserveFilePath), DigaList);
 			}
 		}
 		void LoadDiga()
@@ -408,8 +408,8 @@ namespace DIGA録画予約アプリ
 					string ext2 = Path.GetExtension(path).ToLower();
 					List<RecordData> data = ext2.EndsWith("xml") ? RecordData.Deserialize(path) : RecordData.ReadFile(path, ext2.EndsWith("csv") ? "," : "\t");
 					// 並び替え（番組名）
-					int titleColumeIndex = dataGrid.Columns.Count - 1;
-					DataGridViewColumn column = dataGrid.Columns[titleColumeIndex];
+					int lastColumnIndex = dataGrid.Columns.Count - 1;
+					DataGridViewColumn column = dataGrid.Columns[lastColumnIndex];
 					if (dataGridView1.SortedColumn != column)
 					{
 						// 現状の並び順と異なる場合、昇順に指定された列で並び替える
@@ -433,7 +433,6 @@ namespace DIGA録画予約アプリ
 		}
 		void button4_Click(object sender, EventArgs e)
 		{
-			bool flag1 = true;
 			try
 			{
 				// ファイルに録画リストを保存する
@@ -455,8 +454,8 @@ namespace DIGA録画予約アプリ
 				if (fileDialog.ShowDialog(this) == DialogResult.OK)
 				{
 					List<RecordData> data = new List<RecordData>();
-					bool flag2 = false;
-					bool flag3 = false;
+					bool header = false;
+					bool status = false;
 					// 選択行のみを対象とするか？
 					if (dataGrid.SelectedRows.Count > 0 && Utilities.ExMessageBox.Show(this, "選択行のみを対象としますか？", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
 					{
@@ -466,8 +465,8 @@ namespace DIGA録画予約アプリ
 							if (record != null)
 							{
 								data.Add(record);
-								flag2 |= flag1;
-								flag3 |= !string.IsNullOrEmpty(record.Status);
+								header = true;
+								status |= !string.IsNullOrEmpty(record.Status);
 							}
 						}
 					}
@@ -479,13 +478,13 @@ namespace DIGA録画予約アプリ
 							if (record != null)
 							{
 								data.Add(record);
-								flag2 |= flag1;
-								flag3 |= !string.IsNullOrEmpty(record.Status);
+								header = true;
+								status |= !string.IsNullOrEmpty(record.Status);
 							}
 						}
 					}
-					flag2 = flag2 && Utilities.ExMessageBox.Show(this, "列ヘッダを付加しますか？", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
-					flag3 = flag3 && Utilities.ExMessageBox.Show(this, "Status列の内容を出力しますか？", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+					header = header && Utilities.ExMessageBox.Show(this, "列ヘッダを付加しますか？", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+					status = status && Utilities.ExMessageBox.Show(this, "Status列の内容を出力しますか？", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
 					string path2 = fileDialog.FileName;
 					if (Path.GetExtension(path2).ToLower().EndsWith("xml"))
 					{
@@ -494,7 +493,7 @@ namespace DIGA録画予約アプリ
 					else
 					{
 						string split = Path.GetExtension(path2).ToLower().EndsWith("csv") ? "," : "\t";
-						RecordData.WriteFile(path2, data, split, flag2, flag3);
+						RecordData.WriteFile(path2, data, split, header, status);
 					}
 					fileDialog.InitialDirectory = Path.GetDirectoryName(path2);
 					fileDialog.FileName = path2;
@@ -601,10 +600,10 @@ namespace DIGA録画予約アプリ
 		}
 		void textBox1_TextChanged(object sender, EventArgs e)
 		{
-			bool flag1 = object.Equals(textBox1.Text, textBox1.Tag);
-			button6.Enabled = !flag1;
-			button7.Enabled = flag1 && prev.Count > 0;
-			button8.Enabled = flag1 && next.Count > 0;
+			bool searched = object.Equals(textBox1.Text, textBox1.Tag);
+			button6.Enabled = !searched;
+			button7.Enabled = searched && prev.Count > 0;
+			button8.Enabled = searched && next.Count > 0;
 		}
 		void textBox1_KeyDown(object sender, KeyEventArgs e)
 		{

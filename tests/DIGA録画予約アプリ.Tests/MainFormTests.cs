@@ -20,8 +20,8 @@ namespace DIGA録画予約アプリ.Tests
         public MainFormTests()
         {
             // exe のフォルダの代わりに一時ファイルを使う
-            SetStatic(typeof(MainForm), "filePath1", settingFile);
-            SetStatic(typeof(MainForm), "filePath2", reserveFile);
+            SetStatic(typeof(MainForm), "settingFilePath", settingFile);
+            SetStatic(typeof(MainForm), "reserveFilePath", reserveFile);
             var root = new SettingRoot();
             root.List.Add(stub.Setting());
             SettingRoot.Serialize(settingFile, root);
