@@ -87,7 +87,7 @@ namespace DIGA録画予約アプリ
                     .Split(new char[] { });
                 foreach (string s in ngString)
                 {
-                    if (!comboBox.Text.Contains(s.ToString())) continue;
+                    if (!comboBox.Text.Contains(s)) continue;
                     ExMessageBox.Show(
                         this,
                         string.Format("分類名に禁止文字が含まれています。\n\n「{0}」", string.Join(", ", ngString)),
@@ -391,7 +391,7 @@ namespace DIGA録画予約アプリ
                     string ext = Path.GetExtension(filePath).ToLower();
                     List<RecordData> list = bindingData.Records;
                     bool isOutputHeader = !ext.EndsWith(@"xml");
-                    bool isHarfSpace = false;
+                    bool isOutputStatus = false;
                     isOutputHeader = isOutputHeader && ExMessageBox.Show(this, "列ヘッダを付加しますか？", Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
                     if (ext.EndsWith("xml"))
                     {
@@ -400,7 +400,7 @@ namespace DIGA録画予約アプリ
                     else
                     {
                         string delimiter = ext.EndsWith("csv") ? "," : "\t";
-                        RecordData.WriteFile(filePath, list, delimiter, isOutputHeader, isHarfSpace);
+                        RecordData.WriteFile(filePath, list, delimiter, isOutputHeader, isOutputStatus);
                     }
                     dialog.InitialDirectory = Path.GetDirectoryName(filePath);
                     dialog.FileName = filePath;
@@ -421,11 +421,10 @@ namespace DIGA録画予約アプリ
         /// </summary>
         private void SetButtonState()
         {
-            bool isReady = false;
             bool isChanged = discData != null && discData.CompareTo(bindingData) != 0;
             bool isExist = File.Exists(bindingData.FilePath);
-            button11.Enabled = !isReady;
-            button12.Enabled = !isReady && (isChanged || imageChanged) && isExist;
+            button11.Enabled = true;
+            button12.Enabled = (isChanged || imageChanged) && isExist;
             button13.Enabled = isChanged;
             int count = bindingData.Count = bindingData.Records.Count;
             linkLabel1.Text = string.Format("{0:#,0} 件", count);
@@ -438,11 +437,11 @@ namespace DIGA録画予約アプリ
         {
             var list = new List<RecordData>();
             int idx = 1;
-            int flag = dataGridView3.Columns.Count;
+            int columnCount = dataGridView3.Columns.Count;
             foreach (DataGridViewRow row in dataGridView3.Rows)
             {
-                RecordData record = row.Cells[flag - 2].Value as RecordData;
-                DataGridViewCell cell = row.Cells[flag - 1];
+                RecordData record = row.Cells[columnCount - 2].Value as RecordData;
+                DataGridViewCell cell = row.Cells[columnCount - 1];
                 if (record != null)
                 {
                     cell.Value = record.No = idx++;
@@ -511,7 +510,7 @@ namespace DIGA録画予約アプリ
             try
             {
                 this.reportViewer1 = new ReportViewer();
-                this.reportViewer1.Anchor = ((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left) | AnchorStyles.Right;
+                this.reportViewer1.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
                 this.reportViewer1.DocumentMapCollapsed = true;
                 this.reportViewer1.IsDocumentMapWidthFixed = true;
                 this.reportViewer1.LocalReport.EnableExternalImages = true;
@@ -519,7 +518,7 @@ namespace DIGA録画予約アプリ
                 this.reportViewer1.Name = "reportViewer1";
                 this.reportViewer1.ShowProgress = false;
                 this.reportViewer1.Size = new Size(this.splitContainerF.Panel2.Width - 6, this.splitContainerF.Panel2.Height - 6);
-                this.reportViewer1.TabIndex = 0x50;
+                this.reportViewer1.TabIndex = 80;
                 this.reportViewer1.ReportRefresh += new CancelEventHandler(reportViewer1_RenderingBegin);
                 this.reportViewer1.RenderingComplete += new RenderingCompleteEventHandler(reportViewer1_RenderingComplete);
                 this.reportViewer1.RenderingBegin += new CancelEventHandler(reportViewer1_RenderingBegin);
@@ -534,12 +533,8 @@ namespace DIGA録画予約アプリ
                     Program.IsReport = false;
                 }
                 else {
-                    throw fe;
+                    throw;
                 }
-            }
-            catch (Exception ex)
-            {
-                throw ex;
             }
         }
         private void tabPage34_SizeChanged(object sender, EventArgs e)
