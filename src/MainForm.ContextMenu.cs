@@ -5,9 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.IO;
-using System.Net.Http;
 using System.Web;
 using System.Windows.Forms;
 using System.Xml.Serialization;
@@ -23,7 +21,7 @@ namespace DIGA録画予約アプリ
 			try
 			{
 				//既に起動中のInstance For Reportが存在しているかを確認
-				if (Program.IsReport && File.Exists(reportViewer1.LocalReport.ReportPath) == true)
+				if (Program.IsReport && File.Exists(reportViewer1.LocalReport.ReportPath))
 				{
 					//Report側に渡すパラメータを作成
 					List<ReportParameter> parameters = new List<ReportParameter>();
@@ -559,19 +557,15 @@ namespace DIGA録画予約アプリ
 
 				ディスク情報を新規作成ToolStripMenuItem.Enabled = grid.SelectedRows.Count > 0;
 				選択のディスク情報に追加ToolStripMenuItem.Enabled = ディスク情報から削除ToolStripMenuItem.Enabled = grid.SelectedRows.Count > 0 && (this.discData != null || bindingData.Records.Count > 0);
-				上に移動ToolStripMenuItem.Enabled = indexes.Count > 0 && indexes.Count > 0 && indexes[0] > 0;
+				上に移動ToolStripMenuItem.Enabled = indexes.Count > 0 && indexes[0] > 0;
 				下に移動ToolStripMenuItem.Enabled = indexes.Count > 0 && indexes[indexes.Count - 1] < grid.Rows.Count - 1;
 
 				ディスク情報を新規作成ToolStripMenuItem.Visible = 選択のディスク情報に追加ToolStripMenuItem.Visible = tabControl2.SelectedIndex == 0;
-				ToolStripMenuItem m0 = 上に移動ToolStripMenuItem;
-				ToolStripMenuItem m1 = 下に移動ToolStripMenuItem;
-				ToolStripMenuItem m2 = レコードを新規追加ToolStripMenuItem;
-				ToolStripMenuItem m3 = レコードを編集ToolStripMenuItem;
-				bool flag = tabControl2.SelectedIndex == 1;
-				ディスク情報から削除ToolStripMenuItem.Visible = toolStripSeparator9.Visible = flag;
-				m3.Visible = flag;
-				m2.Visible = flag;
-				m0.Visible = m1.Visible = flag;
+				bool isDisc = tabControl2.SelectedIndex == 1;
+				ディスク情報から削除ToolStripMenuItem.Visible = toolStripSeparator9.Visible = isDisc;
+				レコードを編集ToolStripMenuItem.Visible = isDisc;
+				レコードを新規追加ToolStripMenuItem.Visible = isDisc;
+				上に移動ToolStripMenuItem.Visible = 下に移動ToolStripMenuItem.Visible = isDisc;
 
 				レコードを編集ToolStripMenuItem.Enabled = ディスク情報から削除ToolStripMenuItem.Enabled = grid.SelectedRows.Count > 0;
 
@@ -678,8 +672,7 @@ namespace DIGA録画予約アプリ
 					{
 						form.Record.No = dataGridView3.Rows.Count + 1;
 						bindingData.Records.Add(form.Record);
-						object[] o = form.Record.GetObjects();
-						dataGridView3.Rows.Add(o);
+						dataGridView3.Rows.Add(form.Record.GetObjects());
 
 						SetButtonState();
 					}

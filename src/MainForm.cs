@@ -1,6 +1,5 @@
 using System;
 using System.Drawing;
-using System.Net.Http;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
