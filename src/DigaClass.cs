@@ -188,7 +188,7 @@ namespace DIGA録画予約アプリ {
 		/// <summary>DIGAから取得した予約</summary>
 		public List<ReserveData> ReserveList = new List<ReserveData>();
 		/// <summary>保存されていた予約（Reserve.xml）</summary>
-		public List<ReserveData> reserveList = new List<ReserveData>();
+		public List<ReserveData> SavedReserveList = new List<ReserveData>();
 		/// <summary>試聴予約</summary>
 		public List<ReserveData> ViewList = new List<ReserveData>();
 
@@ -387,7 +387,7 @@ namespace DIGA録画予約アプリ {
 
 		/// <summary>表示する予約（DIGAの予約、未取得なら保存されていた予約、と試聴予約）</summary>
 		public List<ReserveData> GetReserves() {
-			var list = new List<ReserveData>( ReserveList.Count > 0 ? ReserveList : reserveList );
+			var list = new List<ReserveData>( ReserveList.Count > 0 ? ReserveList : SavedReserveList );
 			list.AddRange( ViewList );
 			return list;
 		}

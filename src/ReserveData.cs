@@ -45,19 +45,19 @@ namespace DIGA録画予約アプリ {
 		public DateTime Start = DateTime.MinValue;
 
 		/// <summary>予約されている時間の長さ</summary>
-		public System.TimeSpan Span { get { return this.End - this.Start; } }
+		public TimeSpan Span { get { return this.End - this.Start; } }
 
 		/// <summary>予約されている終了時間</summary>
 		public DateTime End = DateTime.MinValue;
 
 		/// <summary>予約されている番組名</summary>
 		public string Title;
-		/// <summary>EPG番組名取得用</summary>
-		public string GTitle { get { return GCode ? gTitle : Title; } }
-		/// <summary>番組名テキスト取得用（EPGコードまたは空のみ）</summary>
-		public string _Title { get { return GCode ? string.Empty : Title; } }
+		/// <summary>表示する番組名（Gコード予約は GCodeTitle）</summary>
+		public string DisplayTitle { get { return GCode ? GCodeTitle : Title; } }
+		/// <summary>手動入力番組名（cTHEX、Gコード予約では空）</summary>
+		public string InputTitle { get { return GCode ? string.Empty : Title; } }
 		/// <summary>Gコード予約時の番組名表示</summary>
-		public string gTitle { get { return !string.IsNullOrEmpty( Title ) ? string.Format( "【G】 {0}", Title ) : "【 Gコードから取得します。】"; } }
+		public string GCodeTitle { get { return !string.IsNullOrEmpty( Title ) ? string.Format( "【G】 {0}", Title ) : "【 Gコードから取得します。】"; } }
 
 		/// <summary>概要</summary>
 		public string Overview;
@@ -79,11 +79,11 @@ namespace DIGA録画予約アプリ {
 		public int NextDays {
 			get {
 				int day = (int)Start.DayOfWeek;
-				string week = array[day];
+				string week = weekNames[day];
 				int index = Weeks.IndexOf( week );
 				if( index == -1 ) return 0;
 				week = Weeks[( index + 1 ) % Weeks.Count];
-				return ( Array.IndexOf( array, week ) - day + 7 ) % 7;
+				return ( Array.IndexOf( weekNames, week ) - day + 7 ) % 7;
 			}
 		}
 
@@ -99,8 +99,8 @@ namespace DIGA録画予約アプリ {
 			get {
 				string str = string.Empty;
 				foreach( string week in Weeks ) {
-					int index = Array.IndexOf( array, week );
-					if( index != -1 ) str += weeks[index];
+					int index = Array.IndexOf( weekNames, week );
+					if( index != -1 ) str += weekTexts[index];
 				}
 				string temp = this.Status.Trim();
 				string text = ( this.IsView ? "試聴" : "録画" ) + ( IsRecording ? "中…" : "予約" );
@@ -210,7 +210,7 @@ namespace DIGA録画予約アプリ {
 			Row["Station"] = Station;
 			Row["Time"] = TimeText;
 			Row["Span"] = SpanText;
-			Row["Title"] = GTitle;
+			Row["Title"] = DisplayTitle;
 			Row["Mode"] = Mode;
 			Row["Status"] = StatusText;
 			Row["Data"] = this;
@@ -349,9 +349,9 @@ namespace DIGA録画予約アプリ {
 		public string GetPostData( string html ) {
 			//HTMLデータの予約情報を抽出する
 			var table = new Dictionary<string, string>();
-			foreach( Match matche in Regex.Matches( DigaClass.GetPostData( html ) + "&", "(?<name>.+?)=(?<value>.*?)&" ) ) {
-				string name = matche.Groups["name"].Value;
-				string value = matche.Groups["value"].Value;
+			foreach( Match match in Regex.Matches( DigaClass.GetPostData( html ) + "&", "(?<name>.+?)=(?<value>.*?)&" ) ) {
+				string name = match.Groups["name"].Value;
+				string value = match.Groups["value"].Value;
 				table[name] = value;
 			}
 
@@ -370,7 +370,7 @@ namespace DIGA録画予約アプリ {
 			table["cCHSRC"] = Station.Channel.Text;
 			table["cCHNUM"] = Station.Text;
 			table["cRSPD1"] = Mode.Text;
-			table["cTHEX"] = HttpUtility.UrlEncode( _Title, Encoding.GetEncoding( "Shift-JIS" ) );
+			table["cTHEX"] = HttpUtility.UrlEncode( InputTitle, Encoding.GetEncoding( "Shift-JIS" ) );
 
 			/*リピート情報
 			 * cSUN - cSAT
@@ -384,7 +384,7 @@ namespace DIGA録画予約アプリ {
 			 * その他: 0xfe (1111 1110)
 			 */
 			foreach( string week in Weeks ) {
-				int index = Array.IndexOf( array, week );
+				int index = Array.IndexOf( weekNames, week );
 				string text = ( index == -1 ) ? "fe" : string.Format( "{0:X}", (int)Math.Pow( 2, index + 1 ) );
 				table[week] = text;
 			}
@@ -433,7 +433,7 @@ namespace DIGA録画予約アプリ {
 
 		/// <summary>テキスト表示</summary>
 		/// <returns>番組名と開始日時</returns>
-		public override string ToString() { return string.Format( "{0} {1:g}", GTitle, Start ); }
+		public override string ToString() { return string.Format( "{0} {1:g}", DisplayTitle, Start ); }
 
 		#region HTMLフォーム送信からの予約データのパース
 		/// <summary>予約情報を取得する</summary>
@@ -466,9 +466,9 @@ namespace DIGA録画予約アプリ {
 					}
 					if( i == 3 ) data.Station = diga.GetStation( v );
 					if( i == 4 ) {
-						Match matche = Regex.Match( v, "(?<start>\\d+:\\d+)～(?<end>\\d+:\\d+)" );
-						DateTime.TryParse( string.Format( "{0:yyyy/MM/dd} {1}", data.Start, matche.Groups["start"].Value ), out data.Start );
-						DateTime.TryParse( string.Format( "{0:yyyy/MM/dd} {1}", data.Start, matche.Groups["end"].Value ), out data.End );
+						Match match = Regex.Match( v, "(?<start>\\d+:\\d+)～(?<end>\\d+:\\d+)" );
+						DateTime.TryParse( string.Format( "{0:yyyy/MM/dd} {1}", data.Start, match.Groups["start"].Value ), out data.Start );
+						DateTime.TryParse( string.Format( "{0:yyyy/MM/dd} {1}", data.Start, match.Groups["end"].Value ), out data.End );
 						//日付をまたいだときは日付を加算する
 						if( data.Start > data.End ) data.End = data.End.AddDays( 1 );
 					}
@@ -509,28 +509,28 @@ namespace DIGA録画予約アプリ {
 		public static ReserveData GetReserve( DigaClass diga, string url, string html ) {
 			var data = new ReserveData( diga );
 
-			Match matche = Regex.Match( url, MainForm.EpgDomain + "/schedule/(?<epg>\\d+?).action" );
-			data.EpgCode = matche.Groups["epg"].Value;
+			Match match = Regex.Match( url, MainForm.EpgDomain + "/schedule/(?<epg>\\d+?).action" );
+			data.EpgCode = match.Groups["epg"].Value;
 
 			MatchCollection mc = Regex.Matches( html, "<div class=\"contBlock utileSetting\">(?<block>(?:.|\n)+?)</div> <!-- contBlock -->" );
 			foreach( Match m in mc ) {
 				string block = m.Groups["block"].Value;
 
 				//番組のタグ群を探す
-				matche = Regex.Match( block, "<h.+?class=\"basicContTitle\".*?>" );
-				if( matche.Success ) {
-					matche = Regex.Match( block, "<h.+?class=\"basicContTitle\".*?>(?<value>.+?)</.+?>" );
-					data.Title = GetTagText( matche.Groups["value"].Value );
+				match = Regex.Match( block, "<h.+?class=\"basicContTitle\".*?>" );
+				if( match.Success ) {
+					match = Regex.Match( block, "<h.+?class=\"basicContTitle\".*?>(?<value>.+?)</.+?>" );
+					data.Title = GetTagText( match.Groups["value"].Value );
 
 					//番組時間は先頭のdd
 					MatchCollection dds = Regex.Matches( block, "<dd.*?>(?<value>(?:.|\n)+?)</dd>" );
-					matche = Regex.Match( Regex.Replace( dds[0].Groups["value"].Value, "^\\s*(?<value>.+)\\&nbsp;(?:.|\n)+?$", "${value}" ),
+					match = Regex.Match( Regex.Replace( dds[0].Groups["value"].Value, "^\\s*(?<value>.+)\\&nbsp;(?:.|\n)+?$", "${value}" ),
 										 "\\s*(?<date>\\d+\\s*/\\s*\\d+).*?(?<start>\\d+:\\d+)\\s*～\\s*(?<end>\\d+:\\d+)" );
 
-					DateTime.TryParse( string.Format( "{0}/{1} {2}", DateTime.Now.Year, matche.Groups["date"].Value, matche.Groups["start"].Value ), out data.Start );
+					DateTime.TryParse( string.Format( "{0}/{1} {2}", DateTime.Now.Year, match.Groups["date"].Value, match.Groups["start"].Value ), out data.Start );
 					if( data.Start < DateTime.Now.AddMonths( -6 ) ) data.Start = data.Start.AddYears( 1 );
 
-					DateTime.TryParse( string.Format( "{0}/{1} {2}", data.Start.Year, matche.Groups["date"].Value, matche.Groups["end"].Value ), out data.End );
+					DateTime.TryParse( string.Format( "{0}/{1} {2}", data.Start.Year, match.Groups["date"].Value, match.Groups["end"].Value ), out data.End );
 					if( data.Start > data.End ) data.End = data.End.AddDays( 1 );
 
 					//放送局名は2つ目にくるdd
@@ -543,8 +543,8 @@ namespace DIGA録画予約アプリ {
 				}
 
 				//番組概要のタグ群を探す
-				matche = Regex.Match( block, "<h.*?>番組概要</h.*?>" );
-				if( matche.Success ) {
+				match = Regex.Match( block, "<h.*?>番組概要</h.*?>" );
+				if( match.Success ) {
 					//番組概要は、概要、詳細の順番で構成される。
 					MatchCollection ps = Regex.Matches( block, "<p.*?>(?<value>(?:.|\n)+?)</p>" );
 					data.Overview = GetTagText( ps[0].Groups["value"].Value );
@@ -627,7 +627,7 @@ namespace DIGA録画予約アプリ {
 					data.DigaName = diga.Name;
 					temp.Add( data );
 				}
-				if( temp.Count <= 0 ) foreach( var data in diga.reserveList ) {
+				if( temp.Count <= 0 ) foreach( var data in diga.SavedReserveList ) {
 						data.DigaName = diga.Name;
 						temp.Add( data );
 					}
@@ -650,7 +650,7 @@ namespace DIGA録画予約アプリ {
 						data.Diga = diga;
 						data.Station = diga.GetStation( data.Station.Name );
 						if( data.IsView ) diga.ViewList.Add( data );
-						else diga.reserveList.Add( data );
+						else diga.SavedReserveList.Add( data );
 					}
 				}
 			}
@@ -659,8 +659,8 @@ namespace DIGA録画予約アプリ {
 		#endregion シリアライズ処理
 
 		//HTMLフォームの曜日名と表示用の曜日
-		private static string[] array = new string[] { "cSUN", "cMON", "cTUE", "cWED", "cTHU", "cFRI", "cSAT" };
-		private static string[] weeks = new string[] { "日", "月", "火", "水", "木", "金", "土" };
+		private static string[] weekNames = new string[] { "cSUN", "cMON", "cTUE", "cWED", "cTHU", "cFRI", "cSAT" };
+		private static string[] weekTexts = new string[] { "日", "月", "火", "水", "木", "金", "土" };
 
 		//ソートで使用する
 		public class Comparer : System.Collections.IComparer {
