@@ -90,7 +90,7 @@ namespace DIGA録画予約アプリ {
         private int progress;
         private string status = string.Empty;
         private int counter;
-        private string separater = new string('-', 120);
+        private string separator = new string('-', 120);
 
         #endregion
 
@@ -148,7 +148,7 @@ namespace DIGA録画予約アプリ {
                 Console.Out.WriteLine();
                 Console.Out.WriteLine();
                 Console.Out.WriteLine("DIGA録画予約アプリ   --- 本体に録画済み番組のリストを取得・保存します。 ---");
-                Console.Out.WriteLine(separater);
+                Console.Out.WriteLine(separator);
             }
         }
 
@@ -189,7 +189,7 @@ namespace DIGA録画予約アプリ {
                             if (!Overwrite) { return; }
                         }
 
-                        WriteFile(FilePath, Diga.RecordList, FileType.ToLower().TrimStart(new char[] { '.' }), Header, false);
+                        WriteFile(FilePath, Diga.RecordList, FileType.ToLower().TrimStart('.'), Header, false);
 
                         Console.Out.WriteLine("ファイルの保存を完了しました。");
                     }
@@ -216,7 +216,7 @@ namespace DIGA録画予約アプリ {
                 Match match = Regex.Match(args[i], @"^[\/-](?<option>.+?)$");
                 if (match.Success) {
                     string key = match.Groups["option"].Value.ToLower();
-                    string value = (i + 1 < args.Length) ? args[i + 1].Trim(new char[] { '"' }) : string.Empty;
+                    string value = (i + 1 < args.Length) ? args[i + 1].Trim('"') : string.Empty;
                     dic.Add(key, value);
                 }
             }
@@ -249,11 +249,11 @@ namespace DIGA録画予約アプリ {
                         break;
                     case "header":
                     case "h":
-                        Header = (string.Equals(pair.Value.ToLower(), "false") || string.Equals(pair.Value.ToLower(), "f")) ? false : true;
+                        Header = !(string.Equals(pair.Value.ToLower(), "false") || string.Equals(pair.Value.ToLower(), "f"));
                         break;
                     case "overwrite":
                     case "o":
-                        Overwrite = (string.Equals(pair.Value.ToLower(), "true") || string.Equals(pair.Value.ToLower(), "t")) ? true : false;
+                        Overwrite = string.Equals(pair.Value.ToLower(), "true") || string.Equals(pair.Value.ToLower(), "t");
                         break;
                     case "help":
                     case "?":
@@ -276,17 +276,17 @@ namespace DIGA録画予約アプリ {
             //ファイルの保存先のファイル名が指定されていない場合は、既定値をセット
             if (string.IsNullOrEmpty(FileName) || string.Equals(FileName.ToLower(), "auto")) {
                 string fileBase = string.Format("[{0}] {1:yyyy-MM-dd} ", DigaName, DateTime.Now);
-                string fileExt = string.Format(".{0}", FileType.ToLower().TrimStart(new char[] { '.' }));
+                string fileExt = string.Format(".{0}", FileType.ToLower().TrimStart('.'));
                 string fileFull = MainForm.GetFilePath(Folder, fileBase, 1, fileExt);
                 FileName = Path.GetFileName(fileFull);
             }
             //ファイルの保存先のファイル拡張子を判定し、ファイルの種類に反映する
             else if (string.IsNullOrEmpty(Path.GetExtension(FileName))) {
-                string fileExt = string.Format(".{0}", FileType.ToLower().TrimStart(new char[] { '.' }));
+                string fileExt = string.Format(".{0}", FileType.ToLower().TrimStart('.'));
                 FileName = Path.ChangeExtension(FileName, fileExt);
             } else {
                 string ext = Path.GetExtension(FileName);
-                FileType = ext.ToUpper().TrimStart(new char[] { '.' });
+                FileType = ext.ToUpper().TrimStart('.');
             }
         }
 
@@ -311,11 +311,11 @@ namespace DIGA録画予約アプリ {
             Console.Out.WriteLine("Diga     \t : {0}", DigaName);
             Console.Out.WriteLine("Folder   \t : {0}", Folder);
             Console.Out.WriteLine("FileName \t : {0}", FileName);
-            Console.Out.WriteLine("FileType \t : {0}", FileType.ToUpper().TrimStart(new char[] { '.' }));
+            Console.Out.WriteLine("FileType \t : {0}", FileType.ToUpper().TrimStart('.'));
             //xmlでない場合は、ヘッダ出力の有無を表示
             if(!FileType.ToLower().EndsWith("xml")) { Console.Out.WriteLine("Header   \t : {0}", Header); }
             Console.Out.WriteLine("Overwrite\t : {0}", Overwrite);
-            Console.Out.WriteLine(separater);
+            Console.Out.WriteLine(separator);
         }
 
         /// <summary>
@@ -344,7 +344,7 @@ namespace DIGA録画予約アプリ {
             Console.Out.WriteLine(" ・/type      [-t] \t: 保存するファイルの種類を指定します。[既定: CSV]");
             Console.Out.WriteLine(" ・/header    [-h] \t: ファイルにヘッダを付加するか指定します。[既定: True] ※ XML以外");
             Console.Out.WriteLine(" ・/overwrite [-o] \t: ファイルが存在する場合、上書きするか指定します。[既定: False]");
-            Console.Out.WriteLine(separater);
+            Console.Out.WriteLine(separator);
             Console.Out.WriteLine(" 例：DIGA録画予約アプリ.exe /diga \"DMR-BWT500\" /name Auto /header False");
             Console.Out.WriteLine();
         }
@@ -365,7 +365,7 @@ namespace DIGA録画予約アプリ {
             foreach (SettingData stg in SettingRoot.List) {
                 if (string.Equals(stg.Name, DigaName)) {
                     //3) 接続処理(DIGAクラスを作成)
-                    DigaClass diga = new DigaClass((MainForm)null, stg);
+                    DigaClass diga = new DigaClass(null, stg);
                     //BKWorkerの初期化
                     diga.Worker.ProgressChanged += new ProgressChangedEventHandler(Worker_ProgressChanged);
                     diga.Worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(Worker_RunWorkerCompleted);

@@ -1,6 +1,5 @@
 using System;
 using System.Diagnostics;
-using System.Reflection;
 using System.Resources;
 using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
@@ -22,7 +21,7 @@ namespace DIGA録画予約アプリ
 
     /// <summary>デバッグ版かどうか</summary>
     public static bool IsDebug = false;
-    /// <summary>デコードレポート表示</summary>
+    /// <summary>ディスク一覧のレポートを表示できるか（ReportViewer が読み込めたか）</summary>
     public static bool IsReport = true;
     /// <summary>Dpi</summary>
     public static double DpiRate = 1;
@@ -101,7 +100,6 @@ namespace DIGA録画予約アプリ
 
       string s1 = "「" + Application.ProductName + "」  - Version " + Application.ProductVersion + (IsDebug ? " (Debug)" : " (Release)") + "\n" + line;
 
-      var o = Attribute.GetCustomAttribute(Assembly.GetExecutingAssembly(), typeof(AssemblyDescriptionAttribute));
       string s2 = "【 Panasonic DIGA を制御するアプリです。】\n";
       s2 += "(DMR-BWT500などDIGA MANAGERが使用できる機種が対象です。)\n\n";
       s2 += "・DIGA本体で録画やダビングなど操作中には、";
@@ -133,7 +131,7 @@ namespace DIGA録画予約アプリ
             * 親プロセスがコマンド プロンプトの時は、親のコンソールへ Console.WriteLine()で
             *  出力する。
             */
-            AttachConsole(unchecked((uint)(-1)));
+            AttachConsole(uint.MaxValue);
             Console.WriteLine(text);
 
             FreeConsole(); return true;

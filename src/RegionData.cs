@@ -179,14 +179,14 @@ namespace DIGA録画予約アプリ {
 				foreach( Match m in mc ) {
 					string value = m.Groups["value"].Value;
 					string name = m.Groups["name"].Value;
-					string txt = value.Substring( value.Length - 3, 3 );    //3桁取り出し
-					string txt2 = value.Substring( value.Length - 1, 1 );
-					int txtnum = 0;
-					int.TryParse( txt, out txtnum );
-					int txtnum2 = 0;
-					int.TryParse( txt2, out txtnum2 );
+					string numberText = value.Substring( value.Length - 3, 3 );    //3桁取り出し
+					string buttonText = value.Substring( value.Length - 1, 1 );
+					int number = 0;
+					int.TryParse( numberText, out number );
+					int button = 0;
+					int.TryParse( buttonText, out button );
 
-					var station = new Station( i, name, channel, txtnum, txtnum2, 0 );
+					var station = new Station( i, name, channel, number, button, 0 );
 					station.Code = code;
 					channel.StationList.Add( station );
 					i += 10;

@@ -146,7 +146,6 @@ namespace DIGA録画予約アプリ
             IsBusy = Regex.Match(html, "DIGAと通信中です。しばらくお待ちください。").Success;
             if (!IsBusy)
             {
-                string[] groups = new string[] { "drive", "recording", "station", "mode", "remain", "reserve" };
                 var matches = Regex.Matches(Regex.Match(html, @"<tr bgcolor=""#FFFFFF"" height=""40"">(?<tr>(?:.|\n)+?)</tr>").Groups["tr"].Value, "<b>(?<td>.*?)</b>");
                 for (int i = 0; i < matches.Count; i++)
                 {
@@ -338,13 +337,13 @@ namespace DIGA録画予約アプリ
 
         public void Sleep(int milliseconds)
         {
-            DateTime start = DateTime.Now.AddMilliseconds(milliseconds);
+            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
             TimeSpan term = new TimeSpan(0, 1, 0);
             while (!IsCanceled)
             {
                 Thread.Sleep(50);
-                TimeSpan spent = start - DateTime.Now;
-                if (spent.Ticks <= 0 || spent > term) break;
+                TimeSpan left = end - DateTime.Now;
+                if (left.Ticks <= 0 || left > term) break;
             }
         }
 
